@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves the camera up for a vertical screen change and lifts the hero 1.45 clear of this trigger.
+/// </summary>
+public class NextAreaTriggerEnterVERT : MonoBehaviour {
+    private GameObject nextArea;
+    public Camera mainCamera;
+    public GameObject GG;
+    // Use this for initialization
+    void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player" && !col.isTrigger)
+        {
+            float x = mainCamera.transform.position.x;
+
+            // The new y is taken from the camera's x, and x is forced to 0, so this only lines up
+            // when the camera's x equals its old y.
+            mainCamera.transform.position = new Vector3(0f, x + 3f, -10f);
+            GG.transform.position = new Vector3(GG.transform.position.x, GG.transform.position.y+1.45f, -5f);
+        }
+    }
+}

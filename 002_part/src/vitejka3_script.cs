@@ -1,0 +1,134 @@
+using UnityEngine;
+
+
+/// <summary>
+/// Third machine, activated once attacks reaches 2.
+/// </summary>
+public class vitejka3_script : MonoBehaviour
+{
+
+    public bool Farted;
+    playerAttackMGF playerAtt;
+    ctrl_panel_boss panel;
+    public float FartTmr;
+
+    public Sprite vitejka_on;
+    public Sprite vitejka_off;
+    Animator anim;
+
+    public bool off;
+
+    public GameObject fartText;
+    Animator fartTextAnim;
+
+    public AudioSource source;
+    public GameObject source2;
+
+    public bool playerEntred;
+
+    // Use this for initialization
+    void Start()
+    {
+        off = true;
+        FartTmr = 0;
+        Farted = false;
+        playerAtt = GameObject.FindGameObjectWithTag("Player").GetComponent<playerAttackMGF>();
+        panel = GameObject.Find("panel_upr").GetComponent<ctrl_panel_boss>();
+        fartTextAnim = fartText.GetComponent<Animator>();
+        source2.SetActive(false);
+        playerEntred = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // One-way switch. Only the threshold of 2 differs from the second machine.
+        if (panel.attacks >= 2)
+        {
+            off = false;
+        }
+        if (off == false)
+        {
+            source2.SetActive(true);
+            SpriteSwap();
+            if (playerEntred)
+            {
+                if (Input.GetButtonDown("Fire"))
+                {
+                    Farted = true;
+                }
+            }
+
+            if (Farted == true)
+            {
+                fartTextAnim.SetBool("on", false);
+                FartTmr += Time.deltaTime;
+                // It stops for 30 seconds, after which Farted reverts and the panel's stage
+                // requirement fails again.
+                if (FartTmr > 30)
+                {
+                    Farted = false;
+                    FartTmr = 0;
+                }
+            }
+            if (Farted == false)
+            {
+                FartTmr = 0;
+            }
+        }
+        // Unlike machine 2, no propeller animator is set while inactive. anim is never assigned in
+        // this class.
+        if (off)
+        {
+            gameObject.GetComponent<SpriteRenderer>().sprite = vitejka_off;
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        // Entering before attacks reaches 2 is ignored. A player already standing inside at
+        // activation must leave and re-enter before Fire works.
+        if (panel.attacks >= 2)
+            {
+            if (!mg_ai.isDied)
+            {
+                if (col.tag == "Player")
+                    playerEntred = true;
+            }
+        }      
+    }
+
+    void OnTriggerStay2D(Collider2D col)
+    {
+
+        if (col.gameObject.tag == "Player" && Farted == false && off == false && !mg_ai.isDied)
+        {
+            fartTextAnim.SetBool("on", true);
+        }
+    }
+
+    void OnTriggerExit2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player" && !mg_ai.isDied)
+        {
+            fartTextAnim.SetBool("on", false);
+            playerEntred = false;
+        }
+    }
+    void SpriteSwap()
+    {
+        if (Farted == true)
+        {
+            source.Pause();
+            gameObject.GetComponent<SpriteRenderer>().sprite = vitejka_off;
+
+        }
+
+        if (Farted == false)
+        {
+            source.UnPause();
+            gameObject.GetComponent<SpriteRenderer>().sprite = vitejka_on;
+        }
+    }
+
+}
