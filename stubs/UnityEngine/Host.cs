@@ -24,6 +24,9 @@ namespace UnityEngine
 		public static IReadOnlyList<string> Achievements { get { return Steamworks.SteamUserStats.achievements; } }
 		public static IReadOnlyList<Exception> Errors { get { return errors; } }
 		public static float UnscaledTime { get { return unscaledTime; } }
+		// The scene's objects, shown or hidden, and the saved settings, for the host to read.
+		public static IEnumerable<GameObject> Objects { get { return World.Live(); } }
+		public static IReadOnlyDictionary<string, object> Prefs { get { return PlayerPrefs.values; } }
 
 		class Contact
 		{
@@ -61,6 +64,18 @@ namespace UnityEngine
 			GameObject g = new GameObject(name);
 			g.isAsset = true;
 			return g;
+		}
+
+		// Builds a scene's objects as a scene load does: every object and field first, then Awake and
+		// OnEnable in order; Start comes with the next frame.
+		public static void Build(Action build)
+		{
+			World.building = true;
+			try { build(); } finally { World.building = false; }
+			List<GameObject> made = World.objects.Where(g => g.held).ToList();
+			foreach (GameObject g in made) g.held = false;
+			foreach (GameObject g in made.Where(g => g.transform.parent is null || !made.Contains(g.transform.parent.gameObject)))
+				World.SwitchCallbacks(g, new List<Behaviour>());
 		}
 
 		// Loads a scene at once, as the engine does at the end of a frame.
@@ -175,7 +190,7 @@ namespace UnityEngine
 			if (!SceneManager.buildScenes.Contains(name)) SceneManager.buildScenes.Add(name);
 			SceneManager.active = new Scene { name = name, buildIndex = SceneManager.buildScenes.IndexOf(name) };
 			Loaded.Add(name);
-			if (Scenes.TryGetValue(name, out Action build)) build();
+			if (Scenes.TryGetValue(name, out Action build)) Build(build);
 		}
 	}
 }

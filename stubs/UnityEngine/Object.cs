@@ -54,14 +54,14 @@ namespace UnityEngine
 		{
 			if (type == typeof(GameObject)) return World.Live().Where(g => g.activeInHierarchy).ToArray();
 			return World.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-				.Where(c => type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)).ToArray();
+				.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray();
 		}
 	}
 
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool keptOnLoad, isAsset;
+		internal bool keptOnLoad, isAsset, held;
 		bool active = true;
 		public string tag = "Untagged";
 		public int layer;
@@ -74,12 +74,13 @@ namespace UnityEngine
 			transform = new Transform();
 			transform.gameObject = this;
 			components.Add(transform);
+			held = World.building;
 			World.objects.Add(this);
 		}
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
-		public bool activeInHierarchy { get { return !destroyed && active && !IsAsset && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return !destroyed && active && !held && !IsAsset && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool IsAsset { get { return transform.root.gameObject.isAsset; } }
 		internal void SetActiveQuiet(bool value) { active = value; }
 
@@ -240,6 +241,7 @@ namespace UnityEngine
 	internal static class World
 	{
 		internal static readonly List<GameObject> objects = new List<GameObject>();
+		internal static bool building;
 		internal static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
