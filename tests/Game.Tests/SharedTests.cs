@@ -6,38 +6,12 @@ using Xunit;
 
 public class SharedTests : World
 {
-	static Text Label(string name, Transform parent) { return Make(name, parent).AddComponent<Text>(); }
-
-	static Button Button(string name, Transform parent)
-	{
-		GameObject g = Make(name, parent);
-		g.AddComponent<Image>();
-		return g.AddComponent<Button>();
-	}
-
 	// The pause menu of a Fartification, Fly or Zombie scene.
-	public static ZombieMain2Pause PauseMenu(string scene = "ZombieOutside1")
+	static ZombieMain2Pause PauseMenu(string scene = "ZombieOutside1")
 	{
 		Host.Load(scene);
 		ZombieMain2Pause pause = null;
-		Host.Build(() => {
-			GameObject g = Make("Pause");
-			g.AddComponent<AudioSource>();
-			pause = g.AddComponent<ZombieMain2Pause>();
-			pause.sceneName = "";
-			pause.pauseUI = Make("PauseUI", g.transform);
-			pause.control = Make("Control", g.transform, false);
-			pause.dialogScreen = Make("Dialog", g.transform, false);
-			pause.dialogQuestion = Label("Question", pause.dialogScreen.transform);
-			pause.musicText = Label("MusicText", g.transform);
-			pause.audioText = Label("AudioText", g.transform);
-			pause.quitString = "Do you want exit to Desktop? Unsaved fart will be lost.";
-			pause.mainMenuString = "Do you want exit to Main Menu? Unsaved fart will be lost.";
-			pause.muteMusicButton = Button("MuteMusic", g.transform);
-			pause.muteSoundButton = Button("MuteSound", g.transform);
-			pause.resumeBut = Button("Resume", pause.pauseUI.transform);
-			pause.selectButton = pause.resumeBut.gameObject.AddComponent<ZombieSelectButton>();
-		});
+		Host.Build(() => pause = BuildPauseMenu());
 		Host.Frame();
 		return pause;
 	}
