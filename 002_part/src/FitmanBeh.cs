@@ -151,13 +151,6 @@ public class FitmanBeh : MonoBehaviour
                 {
                     direction = (targ.transform.position - transform.position);
                     direction.Normalize();
-                    // Translate works in local space and the sprite is mirrored by Flip, so x is
-                    // made positive to still move toward the target; for example world direction
-                    // (-0.8, 0.6) becomes (0.8, 0.6).
-                    if (direction.x < 0)
-                    {
-                        direction = new Vector2(direction.x * -1, direction.y);
-                    }
                     transform.Translate(direction * maxSpeed * Time.deltaTime);
                     anim.SetBool("Attacking", false);
                 }

@@ -195,11 +195,6 @@ public class MentBehavior : MonoBehaviour
                 direction = targ.transform.position - this.transform.position;
                 direction.Normalize();
 
-                if (direction.x < 0)
-                {
-                    direction = new Vector2(direction.x * (-1), direction.y);
-                }
-
                 transform.Translate(direction * maxSpeed * Time.deltaTime);
 
                 this.anim.SetBool("Attacking", false);

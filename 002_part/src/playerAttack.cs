@@ -39,6 +39,7 @@ public class playerAttack : MonoBehaviour
         else if (Input.GetButtonDown("Fire") && !hero.isDied && !hero.isNotEnable && !hero.isFlyAttack && !ZombieMain2Pause.isPause)
         {
             isAttack = true;
+            hero.myRigidbody.velocity = Vector2.zero;
             attackEnd = Time.time + attackTime;
             MainGameScore.fartCount = 0;
             // A weak fart hits nobody.
