@@ -167,7 +167,7 @@ public class ZombieMessage : MonoBehaviour
         if (other.tag == "Player")
         {
             theTextBox.isThatNewMessage = true;
-            theTextBox.newMess = gameObject.GetComponent<ActivateNewMessage>();
+            theTextBox.newMess = gameObject.GetComponent<ChangeMessage>();
             // With requireButtonPress the text is started from Update on Space instead of now.
             if (requireButtonPress)
             {
