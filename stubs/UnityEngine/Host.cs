@@ -73,7 +73,10 @@ namespace UnityEngine
 			World.building = true;
 			try { build(); } finally { World.building = false; }
 			List<GameObject> made = World.objects.Where(g => g.held).ToList();
-			foreach (GameObject g in made) g.held = false;
+			foreach (GameObject g in made) {
+				g.held = false;
+				foreach (Component c in g.components) World.Serialized(c);
+			}
 			foreach (GameObject g in made.Where(g => g.transform.parent is null || !made.Contains(g.transform.parent.gameObject)))
 				World.SwitchCallbacks(g, new List<Behaviour>());
 		}

@@ -369,6 +369,19 @@ namespace UnityEngine
 			return map[original];
 		}
 
+		// A scene object's script comes out of serialization: its serialized strings, arrays and lists
+		// are never null.
+		internal static void Serialized(Component c)
+		{
+			for (Type t = c.GetType(); t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
+					if (f.GetValue(c) != null || f.IsInitOnly || !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+					if (f.FieldType == typeof(string)) f.SetValue(c, "");
+					else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				}
+		}
+
 		// Copies what the engine serializes: public and [SerializeField] fields of scripts, all state of engine parts.
 		static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
 		{

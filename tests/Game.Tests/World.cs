@@ -19,8 +19,10 @@ public abstract class World : System.IDisposable
 		// The game's static fields start over too, as at a new launch of the game.
 		if (startValues == null) {
 			Assembly game = typeof(HeroBehavior).Assembly;
-			foreach (System.Type t in game.GetTypes()) RuntimeHelpers.RunClassConstructor(t.TypeHandle);
-			startValues = game.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			System.Type[] types = game.GetTypes().SelectMany(t => new[] { t, t.BaseType })
+				.Where(t => t != null && t.Assembly == game && !t.ContainsGenericParameters).Distinct().ToArray();
+			foreach (System.Type t in types) RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+			startValues = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
 		}
 		foreach (var start in startValues) start.Key.SetValue(null, start.Value);

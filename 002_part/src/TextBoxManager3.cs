@@ -1,0 +1,6 @@
+/// <summary>
+/// Another codec text box for scenes with more than one talk; the same box as TextBoxManager.
+/// </summary>
+public class TextBoxManager3 : CodecTextBox<TextBoxManager3>
+{
+}
