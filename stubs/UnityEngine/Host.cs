@@ -70,6 +70,7 @@ namespace UnityEngine
 		// OnEnable in order; Start comes with the next frame.
 		public static void Build(Action build)
 		{
+			if (World.building) { build(); return; }
 			World.building = true;
 			try { build(); } finally { World.building = false; }
 			List<GameObject> made = World.objects.Where(g => g.held).ToList();

@@ -77,6 +77,23 @@ public abstract class World : System.IDisposable
 		return pause;
 	}
 
+	// Wires what a scene would give a script and the test leaves unset: a new object for each empty
+	// GameObject, Transform, Camera, Animator, AudioSource or Text field, a blank clip for each clip.
+	protected static T Wire<T>(T script) where T : MonoBehaviour
+	{
+		foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) {
+			object value = f.GetValue(script);
+			if (value is Object o ? o != null : value != null) continue;
+			System.Type t = f.FieldType;
+			if (t == typeof(AudioClip)) f.SetValue(script, new AudioClip(f.Name));
+			else if (t == typeof(GameObject)) { GameObject g = Make(f.Name); g.AddComponent<Animator>(); f.SetValue(script, g); }
+			else if (t == typeof(Transform)) f.SetValue(script, Make(f.Name).transform);
+			else if (typeof(Component).IsAssignableFrom(t) && (t == typeof(Camera) || t == typeof(Animator) || t == typeof(AudioSource) || t == typeof(Text)))
+				f.SetValue(script, Make(f.Name).AddComponent(t));
+		}
+		return script;
+	}
+
 	protected static T Find<T>() where T : Object
 	{
 		return Object.FindObjectOfType<T>();
