@@ -25,7 +25,8 @@ public abstract class World : System.IDisposable
 			startValues = types.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
 		}
-		foreach (var start in startValues) start.Key.SetValue(null, start.Value);
+		foreach (var start in startValues)
+			start.Key.SetValue(null, start.Value is System.Collections.IDictionary ? System.Activator.CreateInstance(start.Value.GetType()) : start.Value);
 		Host.Reset();
 		Random.InitState(1);
 	}
