@@ -143,7 +143,6 @@ public class ZombieBossScript : MonoBehaviour {
 			float distance = Vector2.Distance (player.position, transform.position);
 			if (distance >= attackDist) {
 				Vector3 direction = player.position - transform.position;
-				direction.Scale (new Vector3 ((float)facingRight, 1, 1));
 				direction.Normalize ();
 				transform.gameObject.transform.Translate (direction * moveSpd * Time.deltaTime);
 				//если особая атака включена, позволяем ей начаться

@@ -358,6 +358,8 @@ namespace UnityEngine
 			}
 			foreach (var pair in map.Where(p => p.Key is Component).ToArray())
 				CopyFields(pair.Key, pair.Value, map);
+			foreach (Transform t in source.transform.SelfAndDescendants().Skip(1))
+				((Transform)map[t]).Attach((Transform)map[t.parent]);
 			GameObject root = copies[0];
 			root.transform.SetParent(parent);
 			root.transform.localPosition = source.transform.localPosition;

@@ -26,6 +26,13 @@ namespace UnityEngine
 			position = world;
 		}
 
+		// Parenting that keeps the local position, as a copied hierarchy needs.
+		internal void Attach(Transform p)
+		{
+			localParent = p;
+			p.children.Add(this);
+		}
+
 		public Vector3 position
 		{
 			get {
