@@ -103,8 +103,9 @@ public class SceneTextControl : MyTextClass
     public void changeTextBox(GameObject textBox)
     {
         this.textBox = textBox;
-        // TextScroll writes to textUI, so it must follow the new box.
-        textUI = textBox.GetComponentInChildren<Text>();
+        // TextScroll writes to textUI, so it must follow the new box, which DisableTextBox may have
+        // switched off.
+        textUI = textBox.GetComponentInChildren<Text>(true);
     }
     private IEnumerator TextScroll(string lineOfText)
     {

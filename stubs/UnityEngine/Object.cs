@@ -105,8 +105,8 @@ namespace UnityEngine
 		public T GetComponent<T>() { return transform.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return transform.GetComponent(type); }
 		public T[] GetComponents<T>() { return transform.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return transform.GetComponentsInChildren<T>(); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return transform.GetComponentInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return transform.GetComponentInParent<T>(); }
 		public bool CompareTag(string t) { return tag == t; }
 		public void SendMessage(string method, object value = null) { transform.SendMessage(method, value); }
@@ -134,10 +134,10 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault(); }
 		public Component GetComponent(Type type) { return gameObject.components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c)); }
 		public T[] GetComponents<T>() { return gameObject.components.Where(c => !c.destroyed).OfType<T>().ToArray(); }
-		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
-		public T[] GetComponentsInChildren<T>()
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
-			return transform.SelfAndDescendants().Where(t => t.gameObject.activeInHierarchy || t == transform)
+			return transform.SelfAndDescendants().Where(t => includeInactive || t.gameObject.activeInHierarchy)
 				.SelectMany(t => t.GetComponents<T>()).ToArray();
 		}
 		public T GetComponentInParent<T>()
