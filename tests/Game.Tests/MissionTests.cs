@@ -6,7 +6,7 @@ using Xunit;
 
 // Mission Gone Serious, first half: intro, the hero, guards and alarm, codec calls, the elevator
 // and the Liquid scene.
-public class MissionTests : World
+public abstract class MissionWorld : World
 {
 	protected HeroBehaviorMGF hero;
 	protected Collider2D heroBody;
@@ -52,6 +52,10 @@ public class MissionTests : World
 		Host.Tap(button);
 		Host.Frame();
 	}
+}
+
+public class MissionTests : MissionWorld
+{
 
 	// The "MGF" scene with its hero and alarm.
 	void MainLevel(Vector3 at, System.Action more = null)
