@@ -28,21 +28,29 @@ public class MissionEndTests : MissionWorld
 			cam.GetType().GetField(b.Item1, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cam, b.Item2);
 	}
 
-	[Fact]
-	public void FireAtTheLadderClimbsAndStepsSound()
+	// The scene before the ladder: the hero, the ladder's block, its steps and its action area.
+	ActionAreaLadder PreLadder(System.Action more = null)
 	{
 		Host.Load("MGF_PRE_LADDER");
 		ActionAreaLadder area = null;
-		LadderUp steps = null;
-		Collider2D block = null;
 		Host.Build(() => {
 			LadderHero();
-			block = Make("Ladder").AddComponent<BoxCollider2D>();
-			steps = Wire(Make("LadderSteps").AddComponent<LadderUp>());
+			Make("Ladder").AddComponent<BoxCollider2D>();
+			LadderUp steps = Wire(Make("LadderSteps").AddComponent<LadderUp>());
 			steps.FootSteps = new[] { new AudioClip("rung") };
 			steps.enabled = false;
+			more?.Invoke();
 			area = Wire(Zone("LadderArea").gameObject.AddComponent<ActionAreaLadder>());
 		});
+		return area;
+	}
+
+	[Fact]
+	public void FireAtTheLadderClimbsAndStepsSound()
+	{
+		ActionAreaLadder area = PreLadder();
+		LadderUp steps = Find<LadderUp>();
+		Collider2D block = Host.Objects.First(g => g.name == "Ladder").GetComponent<Collider2D>();
 		Host.Touch(climberBody, area.GetComponent<Collider2D>());
 		Host.Frame();
 		Assert.True(area.presstext.activeSelf);
@@ -65,16 +73,8 @@ public class MissionEndTests : MissionWorld
 	[Fact]
 	public void TalkingToTheFaceKeepsTheLadderShut()
 	{
-		Host.Load("MGF_PRE_LADDER");
 		ActionAreaFaceNiga face = null;
-		ActionAreaLadder area = null;
-		Host.Build(() => {
-			LadderHero();
-			Make("Ladder").AddComponent<BoxCollider2D>();
-			Wire(Make("LadderSteps").AddComponent<LadderUp>());
-			face = Wire(Zone("Face").gameObject.AddComponent<ActionAreaFaceNiga>());
-			area = Wire(Zone("LadderArea").gameObject.AddComponent<ActionAreaLadder>());
-		});
+		ActionAreaLadder area = PreLadder(() => face = Wire(Zone("Face").gameObject.AddComponent<ActionAreaFaceNiga>()));
 		Host.Touch(climberBody, face.GetComponent<Collider2D>());
 		Host.Frame();
 		Assert.True(face.presstext.activeSelf);

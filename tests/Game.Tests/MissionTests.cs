@@ -458,28 +458,19 @@ public class MissionTests : MissionWorld
 	[Fact]
 	public void CodecCallOnScreenTwoOffersItselfFor4SecondsAndSkipTakesIt()
 	{
-		anim_mgf_1 talk = null;
 		TextBoxManager box = null;
-		Host.Load("MGF");
-		Host.Build(() => {
-			Hero(new Vector3(2, 0));
-			Make("Alarm").AddComponent<AlarmMGF>();
+		System.Action visit = () => MainLevel(new Vector3(2, 0), () => {
 			box = Box<TextBoxManager>("Snake?\nColonel here.");
-			talk = Wire(Make("Codec1").AddComponent<anim_mgf_1>());
+			Wire(Make("Codec1").AddComponent<anim_mgf_1>());
 		});
+		visit();
 		Host.Run(1f);
 		Assert.True(hero.codec.activeSelf);
 		Host.Run(3.1f);
 		Assert.False(hero.codec.activeSelf);
 
 		// The call again, on a new visit to the scene.
-		Host.Load("MGF");
-		Host.Build(() => {
-			Hero(new Vector3(2, 0));
-			Make("Alarm").AddComponent<AlarmMGF>();
-			box = Box<TextBoxManager>("Snake?\nColonel here.");
-			talk = Wire(Make("Codec1").AddComponent<anim_mgf_1>());
-		});
+		visit();
 		Host.Run(1f);
 		Tap("Skip");
 		Host.Frame();
