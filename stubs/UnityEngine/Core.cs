@@ -24,7 +24,6 @@ namespace UnityEngine
 
 		public static bool GetButton(string name) { return held.Contains(name); }
 		public static bool GetButtonDown(string name) { return down.Contains(name); }
-		public static bool GetKey(KeyCode key) { return held.Contains(KeyName(key)); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(KeyName(key)); }
 		public static bool GetKeyDown(string name) { return down.Contains(name); }
 		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
@@ -102,7 +101,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f;
-		public bool mute, loop;
+		public bool mute;
 		bool playing, paused;
 		// What was played, in order, for the host to read.
 		public readonly List<AudioClip> played = new List<AudioClip>();

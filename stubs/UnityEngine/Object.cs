@@ -193,7 +193,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) { coroutines.RemoveAll(c => c.Matches(routine)); }
 		public void StopCoroutine(Coroutine routine) { coroutines.Remove(routine); }
 		public void StopAllCoroutines() { coroutines.Clear(); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction { }

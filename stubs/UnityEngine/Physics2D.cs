@@ -10,13 +10,13 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float mass = 1f;
 		public float rotation;
 
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
-			velocity += mode == ForceMode2D.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
+			// A body of mass 1: an impulse is the change of velocity, a force acts over one physics step.
+			velocity += mode == ForceMode2D.Impulse ? force : force * Time.fixedDeltaTime;
 		}
 		public void MoveRotation(float angle)
 		{
@@ -47,7 +47,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Vector2 point { get; internal set; }
 		public Transform transform { get { return collider?.transform; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -78,7 +77,7 @@ namespace UnityEngine
 				Vector2 half = new Vector2(System.Math.Abs(box.size.x * s.x) / 2, System.Math.Abs(box.size.y * s.y) / 2);
 				if (Clip(start, end, c - half, c + half, out float t) && t < bestT) {
 					bestT = t;
-					best = new RaycastHit2D { collider = box, point = start + (end - start) * t };
+					best = new RaycastHit2D { collider = box };
 				}
 			}
 			return best;
