@@ -20,15 +20,15 @@ public static class MenuScene
 		return g;
 	}
 
-	// A UI button with its label.
-	public static Button MakeButton(string name, Transform parent, string label, bool active = true)
+	// A UI button with its label; a fixed label is translated at start, as the scene's labels are.
+	public static Button MakeButton(string name, Transform parent, string label, bool active = true, bool fixedLabel = true)
 	{
 		GameObject g = Make(name, parent, active);
 		g.AddComponent<Image>();
 		Button b = g.AddComponent<Button>();
 		Text text = Make("Text", g.transform).AddComponent<Text>();
 		text.text = label;
-		text.gameObject.AddComponent<smallUILocalization>();
+		if (fixedLabel) text.gameObject.AddComponent<smallUILocalization>();
 		return b;
 	}
 
@@ -65,7 +65,7 @@ public static class MenuScene
 		main.notification = notice;
 		for (int i = 0; i < 4; i++) {
 			main.buttons[i] = MakeButton(stages[i], menu.transform, stages[i], false).gameObject;
-			GameObject unknown = MakeButton("?" + stages[i], menu.transform, "?").gameObject;
+			GameObject unknown = MakeButton("?" + stages[i], menu.transform, "?", true, false).gameObject;
 			unknown.AddComponent<ButtonMenuScript>();
 			UnknownButtonScript reason = unknown.AddComponent<UnknownButtonScript>();
 			reason.textUI = noticeText;
@@ -73,7 +73,7 @@ public static class MenuScene
 			reason.str = reasons[i];
 			reason.strRus = reasonsRus[i];
 			main.unknownButtons[i] = unknown;
-			main.arrowButtons[i] = MakeButton("Arrow" + i, menu.transform, i % 2 == 0 ? ">" : "<").gameObject;
+			main.arrowButtons[i] = MakeButton("Arrow" + i, menu.transform, i % 2 == 0 ? ">" : "<", true, false).gameObject;
 		}
 		main.arrows = Make("Arrows", menu.transform);
 		main.exitButton = MakeButton("Exit", null, "Exit");
@@ -89,8 +89,8 @@ public static class MenuScene
 		set.selectButton = select;
 		set.settingsButton = main.settingsButton.gameObject;
 		set.settingsScreen = main.settingsScreen = Make("SettingsScreen", settings.transform, false);
-		set.muteMusicButton = MakeButton("MuteMusic", set.settingsScreen.transform, "Music On");
-		set.muteSoundButton = MakeButton("MuteSound", set.settingsScreen.transform, "Sound On");
+		set.muteMusicButton = MakeButton("MuteMusic", set.settingsScreen.transform, "Music On", true, false);
+		set.muteSoundButton = MakeButton("MuteSound", set.settingsScreen.transform, "Sound On", true, false);
 		set.musicText = set.muteMusicButton.transform.GetChild(0).GetComponent<Text>();
 		set.audioText = set.muteSoundButton.transform.GetChild(0).GetComponent<Text>();
 		set.resetButton = MakeButton("ResetButton", set.settingsScreen.transform, "- Reset all your progress").gameObject;
@@ -142,8 +142,9 @@ public static class MenuScene
 		dialog.myButton = button;
 		dialog.levels = new GameObject[count];
 		dialog.unknown = new GameObject[count];
+		string[] names = { "First level", "Second level", "Third level" };
 		for (int i = 0; i < count; i++) {
-			dialog.levels[i] = MakeButton("Level" + (i + 1), screen.transform, "Level " + (i + 1), false).gameObject;
+			dialog.levels[i] = MakeButton("Level" + (i + 1), screen.transform, names[i], false).gameObject;
 			dialog.unknown[i] = Make("Unknown" + (i + 1), screen.transform);
 		}
 		return screen;
