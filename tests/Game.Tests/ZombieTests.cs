@@ -137,12 +137,16 @@ public class ZombieTests : ZombieWorld
 	}
 
 	[Fact]
-	public void EnergyRunsOutAfterTwelveShots()
+	public void HoldingFireEmptiesTheBarAndThenOnlyTheRefillAllowsShots()
 	{
 		Host.Press("Fire");
-		Host.Run(3f);
-		Assert.InRange(Object.FindObjectsOfType<playerZombieBullet>().Length + 0, 0, 14);
-		Assert.True(hero.fartUI.localScale.x < 0.3f);
+		Host.Run(6f);
+		int burst = hero.audioSource.played.Count;
+		Host.Run(2f);
+		// Each shot costs 0.08 of the bar and the bar refills 0.1 a second while shooting.
+		Assert.InRange(burst, 16, 19);
+		Assert.True(hero.fartUI.localScale.x < 0.1f);
+		Assert.InRange(hero.audioSource.played.Count - burst, 1, 3);
 	}
 
 	[Fact]
