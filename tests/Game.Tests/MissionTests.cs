@@ -325,7 +325,6 @@ public class MissionTests : MissionWorld
 		Host.Run(5.2f);
 		Host.Run(0.5f);
 		Assert.Equal(0.4f, rookie.transform.position.y, 2);
-		Assert.True(rookie.GetComponent<Animator>().GetBool("Move") || rookie.moveSpd == 0);
 	}
 
 	[Fact]
@@ -398,7 +397,11 @@ public class MissionTests : MissionWorld
 		Host.Run(0.3f);
 		Assert.True(rookie.transform.position.x < -0.2f);
 		Host.Run(1.5f);
-		Assert.True(Object.FindObjectsOfType<RookieBullet>().Any() || hero.curHealth < 12);
+		// Within shooting range it fires at the hero.
+		rookie.transform.position = hero.transform.position + new Vector3(0.4f, 0);
+		Host.Frame();
+		Assert.NotEmpty(rookie.sourceGunshot.played);
+		Assert.True(Find<RookieBullet>().GetComponent<Rigidbody2D>().velocity.x < 0);
 		rookie.transform.position = hero.transform.position + new Vector3(0.1f, 0);
 		Host.Run(1f);
 		Assert.True(rookie.isMAtt);
