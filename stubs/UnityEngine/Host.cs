@@ -126,7 +126,7 @@ namespace UnityEngine
 			while (Time.timeScale > 0 && fixedTime + Time.fixedDeltaTime <= Time.time + dt + 1e-5f) {
 				fixedTime += Time.fixedDeltaTime;
 				Time.deltaTime = Time.fixedDeltaTime;
-				foreach (MonoBehaviour b in World.Behaviours()) if (b.started) World.Call(b, "FixedUpdate");
+				foreach (MonoBehaviour b in World.Behaviours()) if (b.started && b.isActiveAndEnabled) World.Call(b, "FixedUpdate");
 				Physics2D.Step();
 				Contacts();
 			}

@@ -264,15 +264,14 @@ namespace UnityEngine
 		}
 
 		// Calls a script's method by name as the engine does: a missing one is skipped, an exception is logged.
-		internal static bool Call(MonoBehaviour b, string name, object arg = null)
+		internal static void Call(MonoBehaviour b, string name, object arg = null)
 		{
 			MethodInfo m = Method(b.GetType(), name);
-			if (m == null) return false;
+			if (m == null) return;
 			try {
 				object r = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null);
 				if (r is IEnumerator e) b.StartCoroutine(e);
 			} catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
-			return true;
 		}
 
 		internal static List<Behaviour> Running(GameObject go)
