@@ -23,6 +23,7 @@ public class MenuStart : MonoBehaviour {
 			// return stops the rest of Start, since this scene is being replaced.
 			SceneManager.LoadScene ("ChooseLanguage");// если мы не зашли в игру, проверяем, выбран ли язык, если нет, 
 			//то выбираем его
+			enabled = false;// Update reads what the rest of Start sets
 			return;
 		}
 		// Set after the first intro of a session and cleared on quit or exit, so the full intro
@@ -34,6 +35,7 @@ public class MenuStart : MonoBehaviour {
 			setCam ();//ставим камеру в 0 0 -30
 			// The menu stays disabled until end() enables it.
 			end ();
+			enabled = false;
 			return;
 		}
 		blackout.gameObject.SetActive (true);

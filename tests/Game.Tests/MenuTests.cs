@@ -85,6 +85,20 @@ public class MenuTests : World
 	}
 
 	[Fact]
+	public void MenuLoadedLaterWithoutTheIntroRunsNoIntroStep()
+	{
+		Host.Run(2f);
+		MainMenuScript menu = OpenMenu();
+		Assert.Empty(Host.Errors);
+		Assert.True(menu.enabled);
+		PlayerPrefs.SetInt("ChooseLanguage", 0);
+		Host.Load("Menu");
+		Host.Frame();
+		Assert.Empty(Host.Errors);
+		Assert.Equal("ChooseLanguage", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
 	public void OpenStagesShowTheirButtonsAndLockedOnesStayUnknown()
 	{
 		PlayerPrefs.SetInt("FlyOpen", 1);
