@@ -11,7 +11,7 @@ public class FitmanCollisionTrigger : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        fitman = GetComponent<FitmanBeh>();
+        fitman = GetComponentInParent<FitmanBeh>();
     }
 
     void OnCollisionEnter2D(Collision2D col)

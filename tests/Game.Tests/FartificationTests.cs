@@ -465,6 +465,26 @@ public class FartificationTests : World
 	}
 
 	[Fact]
+	public void ButchTriggerChildEngagesItsButchOnTheFirstSolidContact()
+	{
+		FitmanBeh butch = SpawnButch(new Vector3(1, 0));
+		Collider2D contact = null;
+		Host.Build(() => {
+			GameObject t = Make("ContactTrigger", butch.transform);
+			contact = t.AddComponent<BoxCollider2D>();
+			t.AddComponent<FitmanCollisionTrigger>().fitColl = butch.GetComponent<Collider2D>();
+		});
+		Host.Frame();
+		Assert.True(butch.GetComponent<Collider2D>().isTrigger);
+		Host.Touch(contact, heroBody);
+		Host.Frame();
+		Assert.True(butch.isAttack);
+		Assert.False(butch.GetComponent<Collider2D>().isTrigger);
+		Assert.True(contact == null);
+		Assert.True(butch != null);
+	}
+
+	[Fact]
 	public void HitButchBlinksAndAtZeroCountsAndWalksOff()
 	{
 		FitmanBeh butch = SpawnButch(new Vector3(1, 0));
