@@ -65,8 +65,8 @@ public class cam_music_boss : MonoBehaviour
             }
         }
         // The countdown music plays only after the boss dies and the second talk ends, while the
-        // hero lives and the timer has not ended.
-        if (isTimer == false && mg_ai.isDied == true && HeroBehaviorMGF.GGdied == false && anim_talking_mgf_2.endOfTalk2 == true&&Timer_For_EXP.endOfTimer==false)
+        // hero lives, the timer has not ended and the liquid fart has not stopped it.
+        if (isTimer == false && mg_ai.isDied == true && HeroBehaviorMGF.GGdied == false && anim_talking_mgf_2.endOfTalk2 == true&&Timer_For_EXP.endOfTimer==false&&liquid_after_boss.farted==false)
         {
             StopCoroutine(Alert());
             StopCoroutine(Peace());

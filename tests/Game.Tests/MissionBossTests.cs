@@ -335,6 +335,24 @@ public class MissionBossTests : MissionWorld
 	}
 
 	[Fact]
+	public void AfterTheLiquidFartTheAlertMusicStartsOnceAndKeepsPlaying()
+	{
+		AfterBoss(out Timer_For_EXP timer, out liquid_after_boss liquid, out cam_music_boss music);
+		TalkOverTheBoss();
+		Host.Touch(heroBody, liquid.GetComponent<Collider2D>());
+		Host.Frame();
+		Tap("Fire");
+		Host.Frame();
+		Host.Frame();
+		Assert.Equal("alert", music.audioSource.clip.name);
+		music.audioSource.played.Clear();
+		Host.Run(0.5f);
+		Assert.Empty(music.audioSource.played);
+		Assert.Equal("alert", music.audioSource.clip.name);
+		Assert.True(music.audioSource.isPlaying);
+	}
+
+	[Fact]
 	public void WhenTheEscapeTimerEndsTheWayOpensTheOtherWay()
 	{
 		anim_talking_mgf_3 talk3 = AfterBoss(out Timer_For_EXP timer, out liquid_after_boss liquid, out cam_music_boss music);
