@@ -77,8 +77,7 @@ public class pauseMGF : MonoBehaviour {
     }
     public void MainMenu()
     {
-        // MainMenu does not clear paused. The next scene relies on this static staying false,
-        // otherwise the pause check would set timeScale back to 0.
+        paused = false;
         Time.timeScale = 1f;
         AudioListener.pause = false;
         SceneManager.LoadScene("Menu");

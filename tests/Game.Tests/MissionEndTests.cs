@@ -478,6 +478,21 @@ public class MissionEndTests : MissionWorld
 	}
 
 	[Fact]
+	public void MainMenuFromThePauseScreenLeavesThePause()
+	{
+		pauseMGF pause = Pause(out AudioSource music, out musicPause follower);
+		Tap("Pause");
+		Host.Frame();
+		pause.MainMenu();
+		Host.Frame();
+		Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+		Assert.Equal(1f, Time.timeScale);
+		pause = Pause(out music, out follower);
+		Assert.False(pause.pauseUI.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
 	public void PauseIsRefusedDuringATalkOrAQuake()
 	{
 		pauseMGF pause = Pause(out AudioSource music, out musicPause follower);
