@@ -48,7 +48,7 @@ public class NewMessageActivateZombie : MyTextClass {
 				personName = "Anonimus:";
 			} else {
 				nameText.color = new Color32 (255, 255, 255, 255);
-				personName = "FartMan";
+				personName = "FartMan:";
 			}
 			if(PlayerPrefs.GetInt("Rus") == 1){
 				personName = LocakizationManagerUI.translate (personName);

@@ -416,7 +416,7 @@ public class ZombieTests : ZombieWorld
 		Host.Frame();
 		Host.Touch(heroBody, speaker.GetComponent<Collider2D>());
 		Host.Frame();
-		Assert.Equal(LocakizationManagerUI.translate("FartMan"), speaker.nameText.text);
+		Assert.Equal("FartMan:", speaker.nameText.text);
 		Tap("Skip");
 		Assert.False(box.isActiveTextBox);
 		Assert.True(hero.canMove);
