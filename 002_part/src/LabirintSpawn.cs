@@ -19,7 +19,7 @@ public class LabirintSpawn : MonoBehaviour {
     private Animator animLightOut;
     /// <summary>
     /// Static, so all doors of all mazes share it. It counts correct doors entered in the current
-    /// maze and goes back to 0 in changeLab.
+    /// maze and goes back to 0 when the doors start and in changeLab.
     /// </summary>
     private static int count = 0; //variable to check how much times player enter in labirint
 
@@ -36,6 +36,7 @@ public class LabirintSpawn : MonoBehaviour {
 
     void Start ()
     {
+        count = 0;
         sound = GetComponentInParent<Zombie2SuccessSound>();
         dictionary = FindObjectOfType<ZombieDictionaryZnaks>();
         questTextObject = dictionary.questText.gameObject;

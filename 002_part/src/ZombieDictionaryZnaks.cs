@@ -27,6 +27,8 @@ public class ZombieDictionaryZnaks : MonoBehaviour {
         // FindGameObjectWithTag only finds active objects, so the notification must be active when
         // the scene loads.
         notification = GameObject.FindGameObjectWithTag("ZombieNotification");
+        // The static table outlives a reload of the level, so it is filled anew.
+        dictionary.Clear();
         dictionary.Add("BulletZnak", "bullet");
         dictionary.Add("ClockZnak", "clock");
         dictionary.Add("ComputerZnak", "office");

@@ -99,6 +99,23 @@ public class ZombieFinalTests : ZombieWorld
 	}
 
 	[Fact]
+	public void ARestartMidMazeFillsTheTableAgainAndStartsTheDoorCountOver()
+	{
+		Level("ZombieOutside2new", Controllers);
+		LabirintScript maze = Maze(Host.Prefab("NextMaze"), Host.Prefab("FailMaze"));
+		Host.Touch(heroBody, Door(maze, 0).GetComponent<Collider2D>());
+		Host.Frame();
+		Level("ZombieOutside2new", Controllers);
+		Assert.Empty(Host.Errors);
+		Assert.Equal(12, ZombieDictionaryZnaks.dictionary.Count);
+		maze = Maze(Host.Prefab("NextMaze"), Host.Prefab("FailMaze"));
+		Host.Touch(heroBody, Door(maze, 0).GetComponent<Collider2D>());
+		Host.Frame();
+		Assert.True(lightout.GetBool("Move"));
+		Assert.False(blackout.GetBool("Move"));
+	}
+
+	[Fact]
 	public void TheLeverOpensTheHatch()
 	{
 		ZombieOpenSecretOn2Level lever = null;
