@@ -97,6 +97,13 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
+			// A UI object's transform is its RectTransform.
+			if (c is RectTransform r) {
+				transform.HandOver(r);
+				transform.destroyed = true;
+				components[0] = transform = r;
+				return r;
+			}
 			components.Add(c);
 			if (activeInHierarchy) World.Wake(c);
 			return c;

@@ -26,6 +26,16 @@ namespace UnityEngine
 			position = world;
 		}
 
+		// Hands the place, the parent and the children over to the RectTransform that replaces this one.
+		internal void HandOver(Transform t)
+		{
+			t.localPosition = localPosition; t.localScale = localScale; t.localRotation = localRotation;
+			t.localParent = localParent;
+			if (!(localParent is null)) localParent.children[localParent.children.IndexOf(this)] = t;
+			t.children = children;
+			foreach (Transform c in children) c.localParent = t;
+		}
+
 		// Parenting that keeps the local position, as a copied hierarchy needs.
 		internal void Attach(Transform p)
 		{

@@ -266,7 +266,9 @@ public class ZombieFinalTests : ZombieWorld
 		ZombieBossScript boss = Boss();
 		boss.damage();
 		Assert.Equal(0.75f, boss.healthUI.localScale.x, 3);
-		for (int i = 0; i < 3; i++) boss.damage();
+		boss.damage();
+		Assert.Equal(0.5f, boss.healthUI.localScale.x, 3);
+		for (int i = 0; i < 2; i++) boss.damage();
 		Host.Frame();
 		Assert.True(boss.isDie);
 		Assert.True(boss.textBox.activeSelf);
