@@ -19,8 +19,8 @@ public class BackgroundMoving : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Worked example: start 4, player starting x 10, multSpeed 0.5, player at 20 gives 4 - 10
-        // + 10 = 4.
-        objTransf.position = new Vector3(startPosition - vectorX + player.position.x * multSpeed, objTransf.position.y, objTransf.position.z);
+        // Worked example: start 4, player starting x 10, multSpeed 0.5, player at 20 gives 4 - 5
+        // + 10 = 9.
+        objTransf.position = new Vector3(startPosition - vectorX * multSpeed + player.position.x * multSpeed, objTransf.position.y, objTransf.position.z);
     }
 }

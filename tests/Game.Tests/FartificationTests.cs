@@ -787,8 +787,10 @@ public class FartificationTests : World
 		background.multSpeed = 0.5f;
 		Zaxis depth = Make("Tree").AddComponent<Zaxis>();
 		depth.transform.position = new Vector3(0, 2, 0);
+		hero.transform.position = new Vector3(2, 0);
 		Host.Frame();
-		hero.transform.position = new Vector3(4, 0);
+		Assert.Equal(0f, background.transform.position.x, 3);
+		hero.transform.position = new Vector3(6, 0);
 		Host.Frame();
 		Assert.Equal(2f, background.transform.position.x, 3);
 		Assert.Equal(2f, depth.transform.position.z);
