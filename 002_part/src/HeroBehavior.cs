@@ -454,8 +454,8 @@ public class HeroBehavior : MonoBehaviour
         {
             if (coll.CompareTag("SpeedUp"))
             {
-                // Stacks if picked up again while active, but expiry divides only once.
-                currentSpeed = currentSpeed * 1.5f;
+                // Picked up again while active it keeps the one 1.5 multiplier that expiry reverses.
+                currentSpeed = regularSpeed * 1.5f;
                 anim.speed = 2f; isSpeedUp = true;
                 if (PlayerPrefs.GetInt("Rus") == 1)
                 {

@@ -342,6 +342,10 @@ public class FartificationTests : World
 		Host.Axis("Horizontal", 1);
 		Host.Frame();
 		Assert.Equal(7.5f, hero.GetComponent<Rigidbody2D>().velocity.x, 3);
+		Pick("SpeedUp");
+		Assert.Equal(7.5f, hero.GetComponent<Rigidbody2D>().velocity.x, 3);
+		Host.Run(10.1f);
+		Assert.Equal(5f, hero.GetComponent<Rigidbody2D>().velocity.x, 3);
 	}
 
 	[Fact]
