@@ -17,7 +17,7 @@ public class MedicalAssScript : MonoBehaviour {
     }
 	
 	// Update is called once per frame
-	void FixedUpdate () {
+	void Update () {
         // While the animation runs, presses are ignored until tmr passes, giving a 0.5 second
         // cooldown.
         if (isFart)

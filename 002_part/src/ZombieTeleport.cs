@@ -25,7 +25,7 @@ public class ZombieTeleport : MonoBehaviour {
 	}
 
 
-	void FixedUpdate ()
+	void Update ()
     {
 		// Only reacts while the player is inside the trigger.
 		if (buttonWait && Input.GetButtonDown("Fire"))

@@ -28,7 +28,7 @@ public class ZombieTeleportInTrap : MonoBehaviour {
     }
 
 
-    void FixedUpdate()
+    void Update()
     {
         if (buttonWait && Input.GetButtonDown("Fire"))
         {

@@ -49,7 +49,7 @@ namespace UnityEngine
 			Scenes.Clear(); Loaded.Clear();
 			SceneManager.pending = null;
 			SceneManager.active = new Scene { name = "", buildIndex = -1 };
-			Time.time = 0; Time.deltaTime = 0; Time.unscaledDeltaTime = 0; Time.timeScale = 1f;
+			Time.time = 0; Time.deltaTime = 0; Time.unscaledDeltaTime = 0; Time.timeScale = 1f; Time.fixedDeltaTime = 0.02f;
 			fixedTime = 0; unscaledTime = 0;
 			Screen.Reset();
 			Cursor.visible = true;

@@ -37,6 +37,17 @@ public abstract class World : System.IDisposable
 		Assert.Empty(Host.Errors);
 	}
 
+	// A press on a rendered frame in which no physics step runs, as when the frame rate is above the
+	// physics rate, then one frame more.
+	protected static void TapBetweenSteps(string button)
+	{
+		Time.fixedDeltaTime = 1f;
+		Host.Tap(button);
+		Host.Frame();
+		Time.fixedDeltaTime = 0.02f;
+		Host.Frame();
+	}
+
 	protected static GameObject Make(string name, Transform parent = null, bool active = true)
 	{
 		return MenuScene.Make(name, parent, active);

@@ -146,7 +146,7 @@ public class ZombieFinalTests : ZombieWorld
 		Collider2D hatch = ladder.GetComponent<Collider2D>();
 		Host.Touch(heroBody, hatch);
 		Host.Frame();
-		Tap("Fire");
+		TapBetweenSteps("Fire");
 		Assert.Equal(5f, hero.transform.position.y);
 		Assert.False(ladder.zombie.activeSelf);
 		Tap("Fire");
@@ -182,7 +182,7 @@ public class ZombieFinalTests : ZombieWorld
 		});
 		Host.Touch(heroBody, door.GetComponent<Collider2D>());
 		Host.Frame();
-		Tap("Fire");
+		TapBetweenSteps("Fire");
 		Assert.True(door.standartDialog.activeSelf);
 		Assert.False(door.zombie.activeSelf);
 		Assert.Equal(new Vector2(20, 2), (Vector2)hero.transform.position);

@@ -199,8 +199,7 @@ public class ZombieTests : ZombieWorld
 		Host.Run(1.6f);
 		Host.Touch(heroBody, station.GetComponent<Collider2D>());
 		Host.Frame();
-		Tap("Fire");
-		Host.Frame();
+		TapBetweenSteps("Fire");
 		Assert.Equal(3, hero.curHealth);
 		Assert.True(station.animFart.GetBool("Fart"));
 		Host.Run(0.6f);
