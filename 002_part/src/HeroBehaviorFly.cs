@@ -25,6 +25,7 @@ public class HeroBehaviorFly : MonoBehaviour {
 	bool isStartText = true;
 	public static bool isWinner = false;
 	bool isDie;
+	bool firePressed;
 	bool isFinish;
 	bool isWin;
 	AudioSource audioSource;
@@ -48,6 +49,8 @@ public class HeroBehaviorFly : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
+		// A press is kept for the next physics step, which need not run in this frame.
+		if (Input.GetButtonDown ("Fire")) firePressed = true;
 		if (isStartText) 
 		{
 			tmrWin = Time.time - StartTimer;
@@ -105,7 +108,7 @@ public class HeroBehaviorFly : MonoBehaviour {
 		} 
 		else if (isDie) 
 		{
-			if (Input.GetButtonDown ("Fire")) 
+			if (firePressed) 
 			{
 				UnityEngine.SceneManagement.SceneManager.LoadScene ("Fly");
 
@@ -169,6 +172,7 @@ public class HeroBehaviorFly : MonoBehaviour {
 				}
 			}
 		}
+		firePressed = false;
 	}
 
 	void OnTriggerEnter2D(Collider2D col)

@@ -164,8 +164,7 @@ public class FlyTests : World
 		Host.Frame();
 		Assert.True(text.enabled);
 		Assert.Equal("Press \"Fire\" for restart", text.text);
-		Host.Tap("Fire");
-		Host.Frame();
+		TapBetweenSteps("Fire");
 		Assert.Equal(new[] { "Fly", "Fly" }, Host.Loaded.ToArray());
 	}
 
