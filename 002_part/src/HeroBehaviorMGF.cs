@@ -78,6 +78,7 @@ public class HeroBehaviorMGF : MonoBehaviour
     Vector3 directionB;
     public int countBlink;
     public bool playerEntred;
+    bool firePressed, skipPressed;
     public GameObject elevatorSound;
     public AudioSource DieAudio;
 
@@ -155,7 +156,9 @@ public class HeroBehaviorMGF : MonoBehaviour
 
     private void Update()
     {
-
+        // Presses are kept for the next physics step, which need not run in this frame.
+        if (Input.GetButtonDown("Fire")) firePressed = true;
+        if (Input.GetButtonDown("Skip")) skipPressed = true;
 
 
         // Only the upper bound is clamped. Health below zero is left for the death check in
@@ -182,14 +185,14 @@ public class HeroBehaviorMGF : MonoBehaviour
                 {
                     // Whether Fire at the console starts the elevator or shows the refusal panel
                     // depends only on the alarm.
-                    if (Input.GetButtonDown("Fire") && AlarmMGF.Alarm == false)
+                    if (firePressed && AlarmMGF.Alarm == false)
                     {
                         panelElevatorGo.SetActive(true);
                         consolee.SetActive(true);
                         elevatorOn = true;
                     }
 
-                    if (Input.GetButtonDown("Fire") && AlarmMGF.Alarm == true)
+                    if (firePressed && AlarmMGF.Alarm == true)
                     {
                         panelElevatorOFF.SetActive(true);
                         elevatorOff = true;
@@ -473,7 +476,7 @@ public class HeroBehaviorMGF : MonoBehaviour
             }
             
         }
-
+        firePressed = skipPressed = false;
     }
 
     void Flip()
@@ -589,7 +592,7 @@ public class HeroBehaviorMGF : MonoBehaviour
                 codec.SetActive(true);
             }
 
-            if (codecBool == true && Input.GetButtonDown("Skip"))
+            if (codecBool == true && skipPressed)
             {
                 OnPause = true;
                 maxSpeed = 0f;
@@ -632,7 +635,7 @@ public class HeroBehaviorMGF : MonoBehaviour
                 codec2.SetActive(false);
             }
 
-            if (codecBool2 == true && Input.GetButtonDown("Skip"))
+            if (codecBool2 == true && skipPressed)
             {
                 OnPause2 = true;
                 maxSpeed = 0f;

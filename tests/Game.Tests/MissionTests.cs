@@ -178,7 +178,7 @@ public class MissionTests : MissionWorld
 		Host.Frame();
 		RookieWatchTrigger.watched = true;
 		Host.Frame();
-		Tap("Fire");
+		TapBetweenSteps("Fire");
 		Assert.True(hero.panelElevatorOFF.activeSelf);
 		Assert.False(hero.elevatorOn);
 		Host.Run(5.2f);
@@ -188,7 +188,7 @@ public class MissionTests : MissionWorld
 		Host.Frame();
 		Assert.False(AlarmMGF.Alarm);
 		Host.Run(0.6f);
-		Tap("Fire");
+		TapBetweenSteps("Fire");
 		Assert.True(hero.elevatorOn);
 		Assert.True(hero.panelElevatorGo.activeSelf);
 		Host.Run(1.2f);
@@ -475,8 +475,7 @@ public class MissionTests : MissionWorld
 		// The call again, on a new visit to the scene.
 		visit();
 		Host.Run(1f);
-		Tap("Skip");
-		Host.Frame();
+		TapBetweenSteps("Skip");
 		Assert.True(HeroBehaviorMGF.Codec1On);
 		Assert.True(HeroBehaviorMGF.OnPause);
 		Host.Run(1.1f);
