@@ -16,6 +16,7 @@ public class frt_secret : MonoBehaviour {
     public bool On3;
     public bool Nulled;
     public bool playerEntred;
+    bool firePressed;
     public GameObject textObj;
     public Text text;
     public float tmr;
@@ -45,6 +46,8 @@ public class frt_secret : MonoBehaviour {
         secret2 = PlayerPrefs.GetInt("secret2");
         secret3 = PlayerPrefs.GetInt("secret3");
         secScores = PlayerPrefs.GetInt("SecretScores");
+        // A press is kept for the next physics step, which need not run in this frame.
+        if (Input.GetButtonDown("Fire")) firePressed = true;
     }
 
     void FixedUpdate()
@@ -81,9 +84,8 @@ public class frt_secret : MonoBehaviour {
         }
         if (SceneManager.GetActiveScene().name == "MGF")
         {
-            // GetButtonDown in FixedUpdate can miss presses or see one in several steps, each
-            // adding another score.
-            if (playerEntred && Input.GetButtonDown("Fire"))
+            // A secret already found, here or on an earlier visit, adds no score again.
+            if (playerEntred && firePressed && !On && secret1 == 0)
             {
                 // The notice shows secScores read before this increment, so the first pickup from
                 // 1 shows "1/3".
@@ -118,7 +120,7 @@ public class frt_secret : MonoBehaviour {
         if (SceneManager.GetActiveScene().name == "MGF_UNDER")
         {
 
-            if (playerEntred && Input.GetButtonDown("Fire"))
+            if (playerEntred && firePressed && !On2 && secret2 == 0)
             {
                 PlayerPrefs.SetInt("SecretScores", secScores + 1);
                 textObj.SetActive(true);
@@ -142,7 +144,7 @@ public class frt_secret : MonoBehaviour {
         if (SceneManager.GetActiveScene().name == "MGF_BOSS")
         {
 
-            if (playerEntred && Input.GetButtonDown("Fire"))
+            if (playerEntred && firePressed && !On3 && secret3 == 0)
             {
                 PlayerPrefs.SetInt("SecretScores", secScores + 1);
                 textObj.SetActive(true);
@@ -161,6 +163,7 @@ public class frt_secret : MonoBehaviour {
                 }
             }
         }
+        firePressed = false;
     }
     void OnTriggerEnter2D(Collider2D coll)
     {

@@ -250,11 +250,24 @@ public class MissionEndTests : MissionWorld
 		});
 		Host.Touch(heroBody, secret.GetComponent<Collider2D>());
 		Host.Frame();
-		Tap("Fire");
-		Host.Frame();
+		TapBetweenSteps("Fire");
 		Assert.Equal(1, PlayerPrefs.GetInt("secret2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SecretScores"));
 		Assert.True(secret.textObj.activeSelf);
+
+		// A secret is counted once, pressed again or found again on a later visit.
+		Tap("Fire");
+		Host.Frame();
+		Host.Load("MGF_UNDER");
+		Host.Build(() => {
+			Hero(new Vector3(0, 0));
+			secret = Wire(Zone("OldSecret").gameObject.AddComponent<frt_secret>());
+		});
+		Host.Touch(heroBody, secret.GetComponent<Collider2D>());
+		Host.Frame();
+		Tap("Fire");
+		Host.Frame();
+		Assert.Equal(1, PlayerPrefs.GetInt("SecretScores"));
 	}
 
 	[Fact]
