@@ -27,11 +27,13 @@ public class NewMessageActivateZombie : MyTextClass {
 	}
 
 	void Start(){
-		// dictionary is only looked up here. With nameText assigned and labirint set, the use
-		// below would have no dictionary.
-		if (nameText == null) {
+		// dictionary is looked up here: for the name text when none is assigned, and for the
+		// quest text of a labyrinth.
+		if (nameText == null || labirint != null) {
 			dictionary = 
 				GameObject.FindGameObjectWithTag ("GameController").GetComponent<ZombieDictionaryZnaks> (); 
+		}
+		if (nameText == null) {
 			nameText = dictionary.getDialogName ();
 		}
 	}

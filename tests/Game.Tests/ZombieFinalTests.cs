@@ -99,6 +99,20 @@ public class ZombieFinalTests : ZombieWorld
 	}
 
 	[Fact]
+	public void TheMazeRoomsSpeakerShowsTheSymbolOrderAsTheQuest()
+	{
+		Level("ZombieOutside2new", Controllers);
+		LabirintScript maze = Maze(Host.Prefab("NextMaze"), Host.Prefab("FailMaze"));
+		NewMessageActivateZombie speaker = Loudspeaker("MazeSpeaker", "Remember the symbols.", TextBox());
+		speaker.labirint = maze;
+		Host.Frame();
+		Host.Touch(heroBody, speaker.GetComponent<Collider2D>());
+		Host.Frame();
+		Assert.Equal(maze.lastLine, dictionary.questText.text);
+		Assert.True(dictionary.questText.gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void ARestartMidMazeFillsTheTableAgainAndStartsTheDoorCountOver()
 	{
 		Level("ZombieOutside2new", Controllers);

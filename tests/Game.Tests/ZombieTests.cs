@@ -59,6 +59,38 @@ public abstract class ZombieWorld : World
 		Host.Frame();
 	}
 
+	// A loudspeaker talking through the level's text box.
+	protected ZombieTextBox TextBox()
+	{
+		ZombieTextBox box = null;
+		Host.Build(() => {
+			GameObject g = Make("TextBox");
+			g.AddComponent<AudioSource>();
+			box = g.AddComponent<ZombieTextBox>();
+			box.textBox = Make("Box", g.transform);
+			box.textUI = Label("Text", box.textBox.transform);
+			box.player = hero;
+			box.typeSpeed = 0.05f;
+			box.stopPlayerMovement = true;
+		});
+		Host.Frame();
+		return box;
+	}
+
+	protected NewMessageActivateZombie Loudspeaker(string name, string lines, ZombieTextBox box, bool active = true)
+	{
+		NewMessageActivateZombie speaker = null;
+		Host.Build(() => {
+			Collider2D c = Zone(name);
+			c.gameObject.SetActive(active);
+			speaker = c.gameObject.AddComponent<NewMessageActivateZombie>();
+			speaker.theText = new TextAsset(lines);
+			speaker.nameText = Label("Name", null);
+			speaker.destroyAfterPlayed = true;
+		});
+		return speaker;
+	}
+
 	protected zombieBehavior Zombie(Vector3 at, bool waiting = false)
 	{
 		GameObject z = (GameObject)Object.Instantiate(zombiePrefab, at, Quaternion.identity);
@@ -341,38 +373,6 @@ public class ZombieTests : ZombieWorld
 		Host.Touch(zone, junk);
 		Host.Frame();
 		Assert.True(junk == null);
-	}
-
-	// A loudspeaker talking through the level's text box.
-	ZombieTextBox TextBox()
-	{
-		ZombieTextBox box = null;
-		Host.Build(() => {
-			GameObject g = Make("TextBox");
-			g.AddComponent<AudioSource>();
-			box = g.AddComponent<ZombieTextBox>();
-			box.textBox = Make("Box", g.transform);
-			box.textUI = Label("Text", box.textBox.transform);
-			box.player = hero;
-			box.typeSpeed = 0.05f;
-			box.stopPlayerMovement = true;
-		});
-		Host.Frame();
-		return box;
-	}
-
-	NewMessageActivateZombie Loudspeaker(string name, string lines, ZombieTextBox box, bool active = true)
-	{
-		NewMessageActivateZombie speaker = null;
-		Host.Build(() => {
-			Collider2D c = Zone(name);
-			c.gameObject.SetActive(active);
-			speaker = c.gameObject.AddComponent<NewMessageActivateZombie>();
-			speaker.theText = new TextAsset(lines);
-			speaker.nameText = Label("Name", null);
-			speaker.destroyAfterPlayed = true;
-		});
-		return speaker;
 	}
 
 	[Fact]
