@@ -23,9 +23,8 @@ public class NextAreaTriggerEnterVERT : MonoBehaviour {
         {
             float x = mainCamera.transform.position.x;
 
-            // The new y is taken from the camera's x, and x is forced to 0, so this only lines up
-            // when the camera's x equals its old y.
-            mainCamera.transform.position = new Vector3(0f, x + 3f, -10f);
+            // The camera keeps its x and goes up one screen.
+            mainCamera.transform.position = new Vector3(x, mainCamera.transform.position.y + 3f, -10f);
             GG.transform.position = new Vector3(GG.transform.position.x, GG.transform.position.y+1.45f, -5f);
         }
     }

@@ -168,6 +168,12 @@ public class MissionTests : MissionWorld
 		Host.Frame();
 		Assert.Equal(new Vector3(0, 3, -10), hero.mainCamera.transform.position);
 		Assert.Equal(1.45f, hero.transform.position.y, 1);
+		hero.mainCamera.transform.position = new Vector3(3, 0, -10);
+		Host.Untouch(heroBody, up.GetComponent<Collider2D>());
+		Host.Frame();
+		Host.Touch(heroBody, up.GetComponent<Collider2D>());
+		Host.Frame();
+		Assert.Equal(new Vector3(3, 3, -10), hero.mainCamera.transform.position);
 	}
 
 	[Fact]
