@@ -38,7 +38,9 @@ public class ZombieFallAttackTrace : MonoBehaviour {
 		if (anim != null) {
 			anim.SetBool ("Attack", isDamage);
 		}
-		StartCoroutine (turnOffAttack ());
+		if (isDamage) {
+			StartCoroutine (turnOffAttack ());
+		}
 	}
 
 	private void OnTriggerEnter2D(Collider2D coll){

@@ -243,6 +243,14 @@ public class ZombieFinalTests : ZombieWorld
 		Assert.Equal(2, hero.curHealth);
 		boss.SendMessage("setAnimWalk");
 		Assert.True(anim.GetBool("Walk"));
+
+		// Each strike's Attack lasts its 0.2 s, whatever the strikes before it.
+		Animator strike = boss.bossAttack.GetComponent<Animator>();
+		Host.Run(0.3f);
+		Assert.False(strike.GetBool("Attack"));
+		boss.SendMessage("damagePlayer");
+		Host.Run(0.15f);
+		Assert.True(strike.GetBool("Attack"));
 	}
 
 	[Fact]

@@ -135,6 +135,7 @@ public abstract class ZombieWorld : World
 			boss.textBox.SetActive(false);
 			boss.fallAttackTrace = Zone("FallTrace").gameObject.AddComponent<ZombieFallAttackTrace>();
 			boss.bossAttack = Zone("BossAttack").gameObject.AddComponent<ZombieFallAttackTrace>();
+			boss.bossAttack.gameObject.AddComponent<Animator>();
 			boss.fallAttackTrace.dmg = boss.bossAttack.dmg = 1;
 			boss.zombie = zombiePrefab.GetComponent<Rigidbody2D>();
 			boss.explode = Host.Prefab("Explosion");
