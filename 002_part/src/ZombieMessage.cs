@@ -182,7 +182,7 @@ public class ZombieMessage : MonoBehaviour
             theTextBox.EnableTextBox();
  
         }
-        if (destroyAfterPlayed)
+        if (destroyAfterPlayed && other.tag == "Player")
         {
             Destroy(gameObject);
         }

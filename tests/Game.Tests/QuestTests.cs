@@ -112,7 +112,11 @@ public class QuestTests : World
 	public void TouchingAMessageShowsItsLinesAndFirePagesToTheEnd()
 	{
 		ZombieMessage message = Message("sign", Lines, 1, 2);
+		message.destroyAfterPlayed = true;
 		TextBox();
+		// Only the hero plays a message that goes once played.
+		Host.Touch(Make("Stone").AddComponent<BoxCollider2D>(), message.GetComponent<Collider2D>());
+		Host.Frame();
 		Touch(message);
 		Assert.True(box.textBox.activeSelf);
 		Assert.Equal("An old broom.", box.textUI.text);
