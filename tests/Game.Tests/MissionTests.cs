@@ -468,9 +468,10 @@ public class MissionTests : MissionWorld
 	public void CodecCallOnScreenTwoOffersItselfFor4SecondsAndSkipTakesIt()
 	{
 		TextBoxManager box = null;
+		anim_mgf_1 talk = null;
 		System.Action visit = () => MainLevel(new Vector3(2, 0), () => {
 			box = Box<TextBoxManager>("Snake?\nColonel here.");
-			Wire(Make("Codec1").AddComponent<anim_mgf_1>());
+			talk = Wire(Make("Codec1").AddComponent<anim_mgf_1>());
 		});
 		visit();
 		Host.Run(1f);
@@ -493,6 +494,9 @@ public class MissionTests : MissionWorld
 		Host.Run(1f);
 		Assert.Equal("Snake?", box.theText.text);
 		Tap("Fire");
+		// The last line is the Colonel's too.
+		Assert.True(talk.Text_Colonel.activeSelf);
+		Assert.False(talk.Text_Skunk.activeSelf);
 		Tap("Fire");
 		Host.Frame();
 		Assert.False(box.textBox.activeSelf);
