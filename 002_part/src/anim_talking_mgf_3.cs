@@ -106,9 +106,9 @@ public class anim_talking_mgf_3 : MonoBehaviour
                             Skip_Text.SetActive(true);
                         }
 
-                        // After the timer ends, the dialogue from line 6 onward is voiced. Earlier
-                        // lines turn Liquid green and open the way.
-                        if (manager.currentLine >= 6 && liquid_after_boss.farted == false)
+                        // After the timer ends, the dialogue from line 6 to the last line is voiced.
+                        // The other lines turn Liquid green and open the way.
+                        if (manager.currentLine >= 6 && manager.currentLine <= manager.endAtLine && liquid_after_boss.farted == false)
                         {
                             if (timer >= 2)
                             {

@@ -368,6 +368,16 @@ public class MissionBossTests : MissionWorld
 		Host.Frame();
 		Assert.False(liquid.way.activeSelf);
 		Assert.Equal("alert", music.audioSource.clip.name);
+
+		// The voiced lines from 6 on play out, and past the last the box closes.
+		TextBoxManager4 box = Find<TextBoxManager4>();
+		for (int i = 0; i < 8; i++) {
+			Tap("Fire");
+			Host.Run(0.5f);
+		}
+		Assert.Empty(Host.Errors);
+		Assert.False(box.textBox.activeSelf);
+		Assert.False(HeroBehaviorMGF.OnPause);
 	}
 
 	[Fact]
