@@ -98,7 +98,7 @@ public class anim_mgf_0 : MonoBehaviour {
                     }
                 }
             }
-            else if (tmr >= 1 && manager.currentLine < manager.endAtLine)
+            else if (tmr >= 1 && manager.currentLine <= manager.endAtLine)
             {
                 codec_colon1.GetComponent<Animator>().SetBool("ColonelTalk", true);
                 codec_sk1.GetComponent<Animator>().SetBool("SkunkTalk", false);

@@ -93,7 +93,7 @@ public class anim_mgf_3 : MonoBehaviour
 
 
 				// Skunk speaks lines 0, 2, 4, 7, 8 and 12; the Colonel speaks the other lines
-				// below endAtLine.
+				// up to endAtLine.
 				if(manager.currentLine == 0 || manager.currentLine == 2 || manager.currentLine == 4 
 				   || manager.currentLine == 7 || manager.currentLine == 8 || manager.currentLine == 12)
 				{
@@ -120,7 +120,7 @@ public class anim_mgf_3 : MonoBehaviour
 					}
 				}else
 
-				if(tmr>=1 && manager.currentLine <manager.endAtLine)
+				if(tmr>=1 && manager.currentLine <=manager.endAtLine)
 				{
 					codec_colon1.GetComponent<Animator>().SetBool("ColonelTalk",true);
 					codec_sk1.GetComponent<Animator>().SetBool("SkunkTalk",false);

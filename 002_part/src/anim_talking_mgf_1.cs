@@ -99,7 +99,7 @@ public class anim_talking_mgf_1 : MonoBehaviour
                     Skip_Text.SetActive(true);
                 }
 
-                // These line indices are spoken by the Skunk side; every other index before
+                // These line indices are spoken by the Skunk side; every other index up to
                 // endAtLine is the Colonel. Changing the script's line order means changing this
                 // list.
                 if (manager.currentLine == 1 || manager.currentLine == 3 || manager.currentLine == 5
@@ -134,7 +134,7 @@ public class anim_talking_mgf_1 : MonoBehaviour
 
                     }
                 }
-                else if (manager.currentLine < manager.endAtLine)
+                else if (manager.currentLine <= manager.endAtLine)
                 {
                     if (timer >= 1)
                     {

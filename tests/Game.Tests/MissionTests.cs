@@ -119,7 +119,10 @@ public class MissionTests : MissionWorld
 		Assert.True(radio.codec_colon1.GetComponent<Animator>().GetBool("ColonelTalk"));
 		Assert.True(radio.Text_Colonel.activeSelf);
 		Assert.NotEmpty(radio.voiceSource.played);
-		for (int i = 0; i < 4; i++) Tap("Fire");
+		for (int i = 0; i < 3; i++) Tap("Fire");
+		Assert.Equal("Over.", box.theText.text);
+		Assert.True(radio.Text_Colonel.activeSelf);
+		Tap("Fire");
 		Host.Frame();
 		Assert.Equal("MGF", SceneManager.GetActiveScene().name);
 	}
@@ -532,10 +535,11 @@ public class MissionTests : MissionWorld
 		elevator_anim_sc elevator = null;
 		TextBoxManager box = null;
 		elevator_rookie_stealth rookieAnim = null;
+		anim_mgf_3 talk = null;
 		Host.Build(() => {
 			box = Box<TextBoxManager>("Elevator talk.\nGo.\nUp.\nDown.\nLeft.\nRight.");
 			elevator = Wire(Make("Elevator").AddComponent<elevator_anim_sc>());
-			Wire(Make("Codec3").AddComponent<anim_mgf_3>());
+			talk = Wire(Make("Codec3").AddComponent<anim_mgf_3>());
 			rookieAnim = elevator.rook1.AddComponent<elevator_rookie_stealth>();
 		});
 		Host.Run(3.1f);
@@ -546,7 +550,11 @@ public class MissionTests : MissionWorld
 		Assert.False(elevator.codec.activeSelf);
 		Host.Run(1.1f);
 		Assert.True(box.textBox.activeSelf);
-		for (int i = 0; i < 6; i++) Tap("Fire");
+		Host.Run(1f);
+		for (int i = 0; i < 5; i++) Tap("Fire");
+		Assert.Equal("Right.", box.theText.text);
+		Assert.True(talk.Text_Colonel.activeSelf);
+		Tap("Fire");
 		Host.Frame();
 		Host.Frame();
 		Assert.True(elevator_anim_sc.RookiesAnimGo);
@@ -609,7 +617,7 @@ public class MissionTests : MissionWorld
 		TriggeredZoneMU zone = null;
 		Host.Build(() => {
 			Hero(new Vector3(5, 0));
-			box = Box<TextBoxManager3>("Liquid here.\nBrother.");
+			box = Box<TextBoxManager3>("Liquid here.\nBrother.\nWhy?\nYou know.\nI do.\nThen go.\nGo.");
 			talk = Wire(Make("Talk").AddComponent<anim_talking_mgf_1>());
 			music = Wire(Make("Music").AddComponent<cam_music_under>());
 			zone = Zone("TriggeredZone").gameObject.AddComponent<TriggeredZoneMU>();
@@ -625,7 +633,9 @@ public class MissionTests : MissionWorld
 		Host.Run(1.1f);
 		Assert.True(box.textBox.activeSelf);
 		Assert.Equal("Liquid here.", box.theText.text);
-		Tap("Fire");
+		for (int i = 0; i < 6; i++) Tap("Fire");
+		Assert.Equal("Go.", box.theText.text);
+		Assert.True(talk.Text_Colonel.activeSelf);
 		Tap("Fire");
 		Host.Frame();
 		Assert.True(anim_talking_mgf_1.liqJump);
