@@ -121,11 +121,11 @@ public class ZombieMain2Pause : MonoBehaviour
         }
         else
         {
-            // Skip only closes things while paused.
+            // Skip only closes things while paused, and the menu only while the pause may be left.
             if (isPause && Input.GetButtonDown("Skip"))
             {
                 if (isDialogScreen) { cancelQuitOrMain(); control.SetActive(false); }
-                else turnPause();
+                else if (isPauseEnable) turnPause();
             }
         }
     }

@@ -80,6 +80,16 @@ public class SharedTests : World
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(pause.pauseUI.activeSelf);
 
+		// Once the player is dead, Skip no more than Pause closes the menu.
+		pause.isPlayerDead = true;
+		Host.Tap("Pause");
+		Host.Frame();
+		Assert.False(pause.resumeBut.interactable);
+		Host.Tap("Skip");
+		Host.Frame();
+		Assert.True(ZombieMain2Pause.isPause);
+		Assert.True(pause.pauseUI.activeSelf);
+
 		pause.muteMusic();
 		Assert.True(pause.audioSource.mute);
 		Assert.Equal("Music: Off", pause.musicText.text);
