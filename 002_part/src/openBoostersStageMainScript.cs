@@ -52,7 +52,8 @@ public class openBoostersStageMainScript : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetKeyDown("z"))
+        // A development build's test key; a release build gives no free score.
+        if (Debug.isDebugBuild && Input.GetKeyDown("z"))
         {
             PlayerPrefs.SetInt("SumScore", PlayerPrefs.GetInt("SumScore") + 10000);
         }

@@ -84,6 +84,8 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 		public static void LogException(Exception e) { Host.errors.Add(e); Console.WriteLine(e); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		// The host plays a release build.
+		public static bool isDebugBuild => false;
 	}
 
 	public class AudioClip : Object

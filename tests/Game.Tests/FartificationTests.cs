@@ -684,11 +684,11 @@ public class FartificationTests : World
 	}
 
 	[Fact]
-	public void ZKeyAdds10000ToTheTotal()
+	public void ZKeyAddsNothingToTheTotalInAReleaseBuild()
 	{
 		Host.Tap("z");
 		Host.Frame();
-		Assert.Equal(10000, PlayerPrefs.GetInt("SumScore"));
+		Assert.Equal(0, PlayerPrefs.GetInt("SumScore"));
 	}
 
 	[Fact]
