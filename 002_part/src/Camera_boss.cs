@@ -32,19 +32,19 @@ public class Camera_boss : MonoBehaviour
 // Update is called once per frame
 void Update()
     {
-        // A new shake coroutine starts on every frame the attack flag is set. isQuake mirrors the
-        // flag for other scripts.
+        // One shake coroutine starts when the attack flag is set. isQuake mirrors the flag for
+        // other scripts.
         if (ctrl_panel_boss.isAttacked)
         {
+            if (!isQuake) StartCoroutine(CameraTryas());
             isQuake = true;
-            StartCoroutine(CameraTryas());
         }
 
 
         else
         {
             isQuake = false;
-            StopCoroutine(CameraTryas());
+            StopAllCoroutines();
             Transform referenceCamera = transform;
 
             // Keeps the view inside the bounds. For example, a target at x = 12 with xMax = 10
