@@ -46,6 +46,8 @@ public class GasBulletLong : MonoBehaviour
     void Explosion()
     {
         Destroy(gameObject);
+        // No Update follows in this frame, so one contact bursts once.
+        enabled = false;
         GameObject gasBulletGO = (GameObject)Instantiate(
     krioExplosion, transform.position, transform.rotation) as GameObject;
     }

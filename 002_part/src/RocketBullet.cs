@@ -45,6 +45,8 @@ public class RocketBullet : MonoBehaviour {
 		// Destroy is deferred to end of frame, so transform is still valid for the spawn on the
 		// next line.
 		Destroy(gameObject);
+		// No Update follows in this frame, so one contact bursts once.
+		enabled = false;
 		GameObject rocketExplosionClone = Instantiate(rocketExplosion, transform.position, transform.rotation) as GameObject;
 	}
 }
