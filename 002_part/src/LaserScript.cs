@@ -26,9 +26,7 @@ public class LaserScript : MonoBehaviour {
     // Update is called once per frame
     void FixedUpdate()
     {
-        // tmr is advanced here and again below when no alarm is on, so the cycles run at twice
-        // real time.
-        tmr += Time.deltaTime;
+        // tmr is advanced below, only when no alarm is on.
         n = tmr % 6;
         a = tmr % 6;
         b = tmr % 8;

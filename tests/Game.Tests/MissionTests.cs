@@ -359,10 +359,10 @@ public class MissionTests : MissionWorld
 		Assert.True(RookieWatchTrigger.watched);
 		Assert.True(AlarmMGF.Alarm);
 		Assert.Equal("alert", music.audioSource.clip.name);
-		Host.Frame();
-		Host.Frame();
-		Assert.False(lasers.laser1.activeSelf);
-		Assert.False(lasers.laser5.activeSelf);
+		// The alarm holds the cycle, so the lasers keep their state.
+		Host.Run(1f);
+		Assert.True(lasers.laser1.activeSelf);
+		Assert.True(lasers.laser5.activeSelf);
 
 		Host.Untouch(heroBody, watch.GetComponent<Collider2D>());
 		Host.Run(1f);
@@ -432,9 +432,9 @@ public class MissionTests : MissionWorld
 		Host.Build(() => lasers = Wire(Make("Lasers").AddComponent<LaserScript>()));
 		Host.Run(0.5f);
 		Assert.False(lasers.laser1.activeSelf);
-		Host.Run(1f);
-		Assert.True(lasers.laser1.activeSelf);
 		Host.Run(2f);
+		Assert.True(lasers.laser1.activeSelf);
+		Host.Run(4f);
 		Assert.False(lasers.laser1.activeSelf);
 
 		GameObject beam = Make("Beam");
