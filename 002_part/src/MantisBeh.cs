@@ -87,8 +87,8 @@ public class MantisBeh : MonoBehaviour {
             timer += Time.deltaTime;
 
             // After each 3 second tick, speed returns to normSpeed, which also ends the pause
-            // taken at a point.
-            if(timer >= 3)
+            // taken at a point; once the time is over it stays 0.
+            if(timer >= 3 && !TimeIsOver)
             {
                 timer = 0;
                 moveSpd = normSpeed;
