@@ -128,7 +128,6 @@ public class openBoostersStageMainScript : MonoBehaviour
         boostSprite.sprite = sprite;
         boostSprite.SetNativeSize();
         openBoost.SetActive(true);
-        isCheck = false;
         isBoostOn = true;
     }
     private void turnOnStageAward(string stageName)
@@ -138,7 +137,6 @@ public class openBoostersStageMainScript : MonoBehaviour
             t.text = stageName;
         }
         openStage.SetActive(true);
-        isCheck = false;
         isStageOn = true;
     }
     private bool sumScoreCompare(int num)
