@@ -87,7 +87,7 @@ public class vitejka3_script : MonoBehaviour
     void OnTriggerEnter2D(Collider2D col)
     {
         // Entering before attacks reaches 2 is ignored. A player already standing inside at
-        // activation must leave and re-enter before Fire works.
+        // activation is taken in by OnTriggerStay2D.
         if (panel.attacks >= 2)
             {
             if (!mg_ai.isDied)
@@ -104,6 +104,7 @@ public class vitejka3_script : MonoBehaviour
         if (col.gameObject.tag == "Player" && Farted == false && off == false && !mg_ai.isDied)
         {
             fartTextAnim.SetBool("on", true);
+            playerEntred = true;
         }
     }
 

@@ -101,6 +101,7 @@ public class vitejka4_script : MonoBehaviour
         {
 
             fartTextAnim.SetBool("on", true);
+            playerEntred = true;
         }
     }
 
