@@ -332,7 +332,7 @@ public class RookieBehavior : MonoBehaviour
             // Positions are compared as two-decimal strings to test arrival at the first point
             // without exact float equality.
             if (transform.position.x.ToString("f2") != Points[0].transform.position.x.ToString("f2")
-                && transform.position.y.ToString("f2") != Points[0].transform.position.y.ToString("f2"))
+                || transform.position.y.ToString("f2") != Points[0].transform.position.y.ToString("f2"))
             {
                 peaceL = true;
                 peaceD = false;
