@@ -125,6 +125,8 @@ public class ZombieTextBox : MyTextClass
     public void DisableTextBox()
     {
         textBox.SetActive(false);
+        // A line still typing stops here, so it can't type into the next one.
+        StopAllCoroutines();
 
         // The player is always released here, even if stopPlayerMovement was off.
         player.canMove = true;
