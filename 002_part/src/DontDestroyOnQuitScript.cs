@@ -14,9 +14,8 @@ public class DontDestroyOnQuitScript : MonoBehaviour {
 	}
 
 	void Update(){
-		// Compares normalized positions, so movement along the same direction from the origin does
-		// not count as movement.
-		if (Input.mousePosition.normalized == lastMousePosition) {
+		// Any change of the mouse position counts as movement.
+		if (Input.mousePosition == lastMousePosition) {
 			tmr += Time.unscaledDeltaTime;
 			// The cursor hides after more than 2 seconds of unscaled time, so it still works while
 			// timeScale is 0.
@@ -27,7 +26,7 @@ public class DontDestroyOnQuitScript : MonoBehaviour {
 		else{
 			tmr = 0;
 			Cursor.visible = true;
-			lastMousePosition = Input.mousePosition.normalized;
+			lastMousePosition = Input.mousePosition;
 		}
 	}
 
