@@ -242,14 +242,17 @@ public class MissionEndTests : MissionWorld
 	[Fact]
 	public void TheOlderSecretScriptSavesTheSceneSecretToo()
 	{
-		Host.Load("MGF_UNDER");
 		frt_secret secret = null;
-		Host.Build(() => {
-			Hero(new Vector3(0, 0));
-			secret = Wire(Zone("OldSecret").gameObject.AddComponent<frt_secret>());
-		});
-		Host.Touch(heroBody, secret.GetComponent<Collider2D>());
-		Host.Frame();
+		System.Action visit = () => {
+			Host.Load("MGF_UNDER");
+			Host.Build(() => {
+				Hero(new Vector3(0, 0));
+				secret = Wire(Zone("OldSecret").gameObject.AddComponent<frt_secret>());
+			});
+			Host.Touch(heroBody, secret.GetComponent<Collider2D>());
+			Host.Frame();
+		};
+		visit();
 		TapBetweenSteps("Fire");
 		Assert.Equal(1, PlayerPrefs.GetInt("secret2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("SecretScores"));
@@ -258,13 +261,7 @@ public class MissionEndTests : MissionWorld
 		// A secret is counted once, pressed again or found again on a later visit.
 		Tap("Fire");
 		Host.Frame();
-		Host.Load("MGF_UNDER");
-		Host.Build(() => {
-			Hero(new Vector3(0, 0));
-			secret = Wire(Zone("OldSecret").gameObject.AddComponent<frt_secret>());
-		});
-		Host.Touch(heroBody, secret.GetComponent<Collider2D>());
-		Host.Frame();
+		visit();
 		Tap("Fire");
 		Host.Frame();
 		Assert.Equal(1, PlayerPrefs.GetInt("SecretScores"));
