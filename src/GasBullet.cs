@@ -38,8 +38,7 @@ public class GasBullet : MonoBehaviour
         {           
             // Destroy takes effect at frame end, so the cloud still spawns at this position.
             Destroy(gameObject);
-            GameObject gasBulletGO = (GameObject)Instantiate(
-    gasCloud, transform.position, transform.rotation) as GameObject;
+            Instantiate(gasCloud, transform.position, transform.rotation);
         }
 
         // Matches z to y for draw order, as with the guards.

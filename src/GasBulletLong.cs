@@ -48,7 +48,6 @@ public class GasBulletLong : MonoBehaviour
         Destroy(gameObject);
         // No Update follows in this frame, so one contact bursts once.
         enabled = false;
-        GameObject gasBulletGO = (GameObject)Instantiate(
-    krioExplosion, transform.position, transform.rotation) as GameObject;
+        Instantiate(krioExplosion, transform.position, transform.rotation);
     }
 }

@@ -16,7 +16,7 @@ public class HellWallSpawn : MonoBehaviour {
         {
             // The int overload of Random.Range excludes 3, so only spawns 0 to 2 are used;
             // wallSpawns needs at least three entries.
-            Rigidbody2D fire = Instantiate(hellFire, wallSpawns[Random.Range(0,3)].position, Quaternion.identity) as Rigidbody2D;
+            Rigidbody2D fire = Instantiate(hellFire, wallSpawns[Random.Range(0,3)].position, Quaternion.identity);
             fire.AddForce(new Vector2(wallSpeed, 0));
             tmr = Time.time;
         }        

@@ -112,7 +112,7 @@ public class LabirintSpawn : MonoBehaviour {
         Destroy(oldLab.gameObject);
         questTextObject.SetActive(false);
         // spot is the old maze's transform, so the next maze spawns where the old one stood.
-        GameObject gameObj = Instantiate(newLab, spot.position, Quaternion.identity) as GameObject;
+        Instantiate(newLab, spot.position, Quaternion.identity);
         changingLab = false;
         count = 0; //this needs to rewrite every labirint
     }

@@ -47,6 +47,6 @@ public class RocketBullet : MonoBehaviour {
 		Destroy(gameObject);
 		// No Update follows in this frame, so one contact bursts once.
 		enabled = false;
-		GameObject rocketExplosionClone = Instantiate(rocketExplosion, transform.position, transform.rotation) as GameObject;
+		Instantiate(rocketExplosion, transform.position, transform.rotation);
 	}
 }

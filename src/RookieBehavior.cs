@@ -478,8 +478,7 @@ public class RookieBehavior : MonoBehaviour
 
             direction.Normalize();
 
-            GameObject bulletGO = (GameObject)Instantiate(
-    bullet, shootPoint.transform.position, shootPoint.transform.rotation) as GameObject;
+            GameObject bulletGO = Instantiate(bullet, shootPoint.transform.position, shootPoint.transform.rotation);
 
             bulletGO.GetComponent<Rigidbody2D>().velocity = direction * bulletSpeed;
             sourceGunshot.PlayOneShot(audioGunshot[UnityEngine.Random.Range(0, audioGunshot.Length)]);

@@ -194,7 +194,7 @@ public class ZombieBossScript : MonoBehaviour {
 		
 	private void bornZombie(){
 		Debug.Log ("Sound of Born play");
-		Rigidbody2D clone = Instantiate (zombie, bornPoint.position, Quaternion.identity) as Rigidbody2D;
+		Instantiate (zombie, bornPoint.position, Quaternion.identity);
 	}
 
 	private void flip(){

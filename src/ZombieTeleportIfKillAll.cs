@@ -50,7 +50,7 @@ public class ZombieTeleportIfKillAll : MonoBehaviour {
     {
         isZombieKilled = false;
         //Instantiate random zombies from our list
-        myZombies = Instantiate(zombies[Random.Range(0, zombies.Length)], parent.position, Quaternion.identity, parent) as GameObject;
+        myZombies = Instantiate(zombies[Random.Range(0, zombies.Length)], parent.position, Quaternion.identity, parent);
         listOfZombies = myZombies.GetComponentsInChildren<zombieBehavior>();
         notificationText.SetActive(true);
         text = notificationText.GetComponent<Text>();

@@ -41,7 +41,7 @@ public class clouds_go : MonoBehaviour
     	// keeps extending.
     	if (col.gameObject.name =="Check" && !EndOfClouds) {
     		{
-    			GameObject newBlock = Instantiate(clouds, endOfClouds.transform.position, endOfClouds.transform.rotation) as GameObject;
+    			Instantiate(clouds, endOfClouds.transform.position, endOfClouds.transform.rotation);
     		}
     	}
 

@@ -304,7 +304,7 @@ public class mg_ai : MonoBehaviour {
 				moveSpd = 0;
 				GasBulletTimer += Time.deltaTime;
 				if(GasBulletTimer >= GasShootInterval) {
-					GameObject GasBulletClone = Instantiate(GasBullet, GasShootPoint.transform.position, GasShootPoint.transform.rotation) as GameObject;
+					Instantiate(GasBullet, GasShootPoint.transform.position, GasShootPoint.transform.rotation);
 					GasBulletTimer = 0;
 					GasAttackBool = false;
 					isBombed = true;
@@ -394,7 +394,7 @@ public class mg_ai : MonoBehaviour {
 		Vector2 direcZZ = (Vector2)target.position - (Vector2)transform.position;
 		direcZZ.Normalize();
 		
-		GameObject RocketBulletClone = Instantiate(RocketBullet, RocketShootPoint.transform.position, RocketShootPoint.transform.rotation) as GameObject;
+		GameObject RocketBulletClone = Instantiate(RocketBullet, RocketShootPoint.transform.position, RocketShootPoint.transform.rotation);
 		RocketBulletClone.GetComponent<Rigidbody2D>().velocity = direcZZ * RocketBulletSpeed;
 		RocketBulletTimer = 0;
 		RocketAttackBool = false;

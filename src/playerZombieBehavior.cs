@@ -282,7 +282,7 @@ public class playerZombieBehavior : MonoBehaviour
         fartUIXScale -= fartAttack;
         anim.SetBool("Attacking", true);
         isAnimFireEnd = false;
-        Rigidbody2D bulletInstance = Instantiate(bullet, gunPoint.position, Quaternion.identity) as Rigidbody2D;
+        Rigidbody2D bulletInstance = Instantiate(bullet, gunPoint.position, Quaternion.identity);
         if (isFacingRight)
         {
 
