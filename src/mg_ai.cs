@@ -323,7 +323,7 @@ public class mg_ai : MonoBehaviour {
 				target = Points[_currentPoint];
 			}
 			moveSpd = 0.5f;
-			transform.position = (Vector3)Vector2.MoveTowards((Vector2)transform.position, Points[_currentPoint].position, moveSpd*Time.deltaTime);
+			transform.position = Vector2.MoveTowards(transform.position, Points[_currentPoint].position, moveSpd*Time.deltaTime);
 			
 			// Arrival is tested by comparing coordinates rounded to one decimal, e.g. 1.04 and
 			// 0.96 both read "1.0".
@@ -382,7 +382,7 @@ public class mg_ai : MonoBehaviour {
 					}
 					
 					
-					transform.position = (Vector3)Vector2.MoveTowards((Vector2)transform.position, Points[_currentPoint].position, moveSpd*Time.deltaTime);
+					transform.position = Vector2.MoveTowards(transform.position, Points[_currentPoint].position, moveSpd*Time.deltaTime);
 				}
 			}
 		}

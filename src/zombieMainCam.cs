@@ -50,19 +50,19 @@ public class zombieMainCam : MonoBehaviour
         {
             // y follows 0.1 above the target between 0 and 8.28, is held at 8.38 above that, and
             // keeps its last value at 0 or below.
-            if (trans.position.y > 0 && trans.position.y < (double)8.28)
+            if (trans.position.y > 0 && trans.position.y < 8.28)
             {
                 vector.y = person.transform.position.y + 0.1f;
 
             }
-            else if (trans.position.y > (double)8.28)
+            else if (trans.position.y > 8.28)
             {
                 Debug.Log("Max Y Camera position");
                 vector.y = 8.38f;
             }
 
             // Outside this range x keeps its last value, starting at -1.3.
-            if ((trans.position.x > -1.3) && (trans.position.x < (double)13.8))
+            if ((trans.position.x > -1.3) && (trans.position.x < 13.8))
             {
                 vector.x = person.transform.position.x;
             }
