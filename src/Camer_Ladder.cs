@@ -35,7 +35,6 @@ public class Camer_Ladder : MonoBehaviour
 void Update()
     {
         StopCoroutine(CameraTryas());
-        Transform referenceCamera = transform;
 
         // Each axis is clamped independently. For example, a target at y = -3 with yMin = 0 holds
         // the camera at y = 0.
@@ -45,7 +44,6 @@ void Update()
             Vector3 smoothPosition = new Vector3(x, y, transform.position.z);
 
             transform.position = smoothPosition;
-            referenceCamera.position = smoothPosition;
     }
     void LateUpdate()
     {

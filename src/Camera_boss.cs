@@ -45,7 +45,6 @@ void Update()
         {
             isQuake = false;
             StopAllCoroutines();
-            Transform referenceCamera = transform;
 
             // Keeps the view inside the bounds. For example, a target at x = 12 with xMax = 10
             // holds the camera at x = 10.
@@ -56,7 +55,6 @@ void Update()
             Vector3 smoothPosition = new Vector3(x, y, transform.position.z);
 
             transform.position = smoothPosition;
-            referenceCamera.position = smoothPosition;
         }
     }
     void LateUpdate()
