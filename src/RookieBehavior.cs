@@ -78,7 +78,6 @@ public class RookieBehavior : MonoBehaviour
     private Vector3 newpos;
 
     private AILerp lerp;
-    private Vector3 perek;
 
     public Transform RayStart;
     public Transform RayStart1;
@@ -398,9 +397,9 @@ public class RookieBehavior : MonoBehaviour
             // Copies y into z so guards lower on screen are drawn in front.
             if (transform.position.y != transform.position.z)
             {
-                perek = transform.position;
-                perek.z = transform.position.y;
-                transform.position = perek;
+                directionZ = transform.position;
+                directionZ.z = transform.position.y;
+                transform.position = directionZ;
             }
         }
 
@@ -495,16 +494,12 @@ public class RookieBehavior : MonoBehaviour
         RayZapaleno2 = false;
         RaycastHit2D[] hit = new RaycastHit2D[3];
 
-        RaycastHit2D h = Physics2D.Linecast(RayStart.position, RayEnd.position, LayerMask.GetMask("Player", "MGF_Blocks"));
-        RaycastHit2D h1 = Physics2D.Linecast(RayStart1.position, RayEnd1.position, LayerMask.GetMask("Player", "MGF_Blocks"));
-        RaycastHit2D h2 = Physics2D.Linecast(RayStart2.position, RayEnd2.position, LayerMask.GetMask("Player", "MGF_Blocks"));
+        hit[0] = Physics2D.Linecast(RayStart.position, RayEnd.position, LayerMask.GetMask("Player", "MGF_Blocks"));
+        hit[1] = Physics2D.Linecast(RayStart1.position, RayEnd1.position, LayerMask.GetMask("Player", "MGF_Blocks"));
+        hit[2] = Physics2D.Linecast(RayStart2.position, RayEnd2.position, LayerMask.GetMask("Player", "MGF_Blocks"));
         Debug.DrawLine(RayStart.position, RayEnd.position, Color.blue);
         Debug.DrawLine(RayStart1.position, RayEnd1.position, Color.blue);
         Debug.DrawLine(RayStart2.position, RayEnd2.position, Color.blue);
-
-        hit[0] = h;
-        hit[1] = h1;
-        hit[2] = h2;
 
         for (int i = 0; i < 3; i++)
         {
