@@ -299,23 +299,23 @@ public class HeroBehavior : MonoBehaviour
                         {
                             if (!attack.isAttack)
                             {
-                                float horius = Input.GetAxis("Horizontal");
-                                float verius = Input.GetAxis("Vertical");
+                                float moveHorizontal = Input.GetAxis("Horizontal");
+                                float moveVertical = Input.GetAxis("Vertical");
                                 // Diagonal input scales by 0.7071 so diagonal speed matches
                                 // straight speed.
-                                if (horius > 0.3 && verius > 0.3 || horius < -0.3 && verius > 0.3 || horius < -0.3 && verius < -0.3 || horius > 0.3 && verius < -0.3)
+                                if (moveHorizontal > 0.3 && moveVertical > 0.3 || moveHorizontal < -0.3 && moveVertical > 0.3 || moveHorizontal < -0.3 && moveVertical < -0.3 || moveHorizontal > 0.3 && moveVertical < -0.3)
                                 {
                                     // Each pair of assignments ends with x from horizontal input
                                     // and y from the previous x velocity.
-                                    myRigidbody.velocity = new Vector2(verius * currentSpeed * 0.7071f, myRigidbody.velocity.y);
-                                    myRigidbody.velocity = new Vector2(horius * currentSpeed * 0.7071f, myRigidbody.velocity.x);
+                                    myRigidbody.velocity = new Vector2(moveVertical * currentSpeed * 0.7071f, myRigidbody.velocity.y);
+                                    myRigidbody.velocity = new Vector2(moveHorizontal * currentSpeed * 0.7071f, myRigidbody.velocity.x);
                                 }
                                 else
                                 {
-                                    myRigidbody.velocity = new Vector2(verius * currentSpeed, myRigidbody.velocity.y);
-                                    myRigidbody.velocity = new Vector2(horius * currentSpeed, myRigidbody.velocity.x);
+                                    myRigidbody.velocity = new Vector2(moveVertical * currentSpeed, myRigidbody.velocity.y);
+                                    myRigidbody.velocity = new Vector2(moveHorizontal * currentSpeed, myRigidbody.velocity.x);
                                 }
-                                if (horius == 0 && verius == 0)
+                                if (moveHorizontal == 0 && moveVertical == 0)
                                 {
                                     anim.SetBool("Move", false);
                                 }
@@ -323,9 +323,9 @@ public class HeroBehavior : MonoBehaviour
                                 {
                                     anim.SetBool("Move", true);
                                 }
-                                if (horius > 0 && !isFacingRight)
+                                if (moveHorizontal > 0 && !isFacingRight)
                                     Flip();
-                                else if (horius < 0 && isFacingRight)
+                                else if (moveHorizontal < 0 && isFacingRight)
                                     Flip();
                             }
                         }

@@ -36,13 +36,13 @@ public class SSBeh_new : MonoBehaviour {
         {
             curHealth = maxHealth;
         }
-        float move = Input.GetAxis("Horizontal");
-        float move2 = Input.GetAxis("Vertical");
+        float moveHorizontal = Input.GetAxis("Horizontal");
+        float moveVertical = Input.GetAxis("Vertical");
 
         
         if (SceneManager.GetActiveScene().name != "MGF_LADDER")
         {
-            if (move == 0 & move2 == 0)
+            if (moveHorizontal == 0 & moveVertical == 0)
             {
                 anim.SetBool("Move", false);
 
@@ -56,26 +56,26 @@ public class SSBeh_new : MonoBehaviour {
 
         // On diagonals each axis is scaled by 0.7071, about 1/√2, so diagonal speed matches
         // straight speed.
-        if ((move > 0.3f && move2 > 0.3f) || (move < -0.3f && move2 > 0.3f) || (move < -0.3f && move2 < -0.3f) || (move > 0.3f && move2 < -0.3f))
+        if ((moveHorizontal > 0.3f && moveVertical > 0.3f) || (moveHorizontal < -0.3f && moveVertical > 0.3f) || (moveHorizontal < -0.3f && moveVertical < -0.3f) || (moveHorizontal > 0.3f && moveVertical < -0.3f))
         {            
-            // The second assignment overwrites the first, so the final velocity is (move·speed,
-            // previous x velocity).
-            myRigidbody.velocity = new Vector2(move2 * maxSpeed * 0.7071f, myRigidbody.velocity.y);
-            myRigidbody.velocity = new Vector2(move * maxSpeed * 0.7071f, myRigidbody.velocity.x);
+            // The second assignment overwrites the first, so the final velocity is
+            // (moveHorizontal·speed, previous x velocity).
+            myRigidbody.velocity = new Vector2(moveVertical * maxSpeed * 0.7071f, myRigidbody.velocity.y);
+            myRigidbody.velocity = new Vector2(moveHorizontal * maxSpeed * 0.7071f, myRigidbody.velocity.x);
         }
         else
         {
-            myRigidbody.velocity = new Vector2(move2 * maxSpeed, myRigidbody.velocity.y);
-            myRigidbody.velocity = new Vector2(move * maxSpeed, myRigidbody.velocity.x);
+            myRigidbody.velocity = new Vector2(moveVertical * maxSpeed, myRigidbody.velocity.y);
+            myRigidbody.velocity = new Vector2(moveHorizontal * maxSpeed, myRigidbody.velocity.x);
         }
         
         if(attacking)
         {
-             if(move > 0 && !isFacingRight)
+             if(moveHorizontal > 0 && !isFacingRight)
             {
                 Flip();
             }
-            else if(move < 0 && isFacingRight)
+            else if(moveHorizontal < 0 && isFacingRight)
             {
                 Flip();
             }
@@ -104,11 +104,11 @@ public class SSBeh_new : MonoBehaviour {
 
         anim.SetBool("Attacking", attacking);
 
-        if (move > 0 && !isFacingRight)
+        if (moveHorizontal > 0 && !isFacingRight)
         {
             Flip();
         }
-        else if (move < 0 && isFacingRight)
+        else if (moveHorizontal < 0 && isFacingRight)
         {
             Flip();
         }
@@ -121,7 +121,7 @@ public class SSBeh_new : MonoBehaviour {
                 // zeroed below.
                 transform.position = new Vector3(-0.805f, transform.position.y, transform.position.z);
                 anim.SetBool("ladder", true);                
-                if (move2 != 0)
+                if (moveVertical != 0)
                 {                    
                     anim.SetBool("climb_up", true);
                     anim.SetBool("ladder_idle", false);
@@ -130,7 +130,7 @@ public class SSBeh_new : MonoBehaviour {
                 {
                     anim.SetBool("ladder_idle", true);
                 }
-                GetComponent<Rigidbody2D>().velocity = new Vector2(move * 0f, GetComponent<Rigidbody2D>().velocity.y);
+                GetComponent<Rigidbody2D>().velocity = new Vector2(moveHorizontal * 0f, GetComponent<Rigidbody2D>().velocity.y);
             }
 
             if (!ActionAreaLadder.climbing)
@@ -165,7 +165,7 @@ public class SSBeh_new : MonoBehaviour {
             {                
                 anim.SetBool("ladder", true);                
                 anim.SetBool("climb_up", true);
-                if (move2 != 0)
+                if (moveVertical != 0)
                 {
                     anim.SetBool("ladder_idle", false);
                 }
@@ -173,7 +173,7 @@ public class SSBeh_new : MonoBehaviour {
                 {
                     anim.SetBool("ladder_idle", true);
                 }
-                GetComponent<Rigidbody2D>().velocity = new Vector2(move * 0f, GetComponent<Rigidbody2D>().velocity.y);
+                GetComponent<Rigidbody2D>().velocity = new Vector2(moveHorizontal * 0f, GetComponent<Rigidbody2D>().velocity.y);
             }
 
             if (!ActionAreaLadder2.climbing && !anim_talking_mantis.TalkOver && !EventTrigger.MantisTalk)
