@@ -391,11 +391,11 @@ public class mg_ai : MonoBehaviour {
 	void rocketShoot() {
 		// Aim is taken in 2D toward the current target, so during a sweep it would aim at a
 		// waypoint.
-		Vector2 direcZZ = (Vector2)target.position - (Vector2)transform.position;
-		direcZZ.Normalize();
+		Vector2 direction = (Vector2)target.position - (Vector2)transform.position;
+		direction.Normalize();
 		
 		GameObject RocketBulletClone = Instantiate(RocketBullet, RocketShootPoint.transform.position, RocketShootPoint.transform.rotation);
-		RocketBulletClone.GetComponent<Rigidbody2D>().velocity = direcZZ * RocketBulletSpeed;
+		RocketBulletClone.GetComponent<Rigidbody2D>().velocity = direction * RocketBulletSpeed;
 		RocketBulletTimer = 0;
 		RocketAttackBool = false;
 	}
@@ -437,8 +437,8 @@ public class mg_ai : MonoBehaviour {
 	
 	void Flip() {
 		isFacingRight =!isFacingRight;
-		Vector3 teamScaller = this.transform.localScale;
-		teamScaller.x *= -1;
-		transform.localScale = teamScaller;
+		Vector3 theScale = this.transform.localScale;
+		theScale.x *= -1;
+		transform.localScale = theScale;
 	}
 }
