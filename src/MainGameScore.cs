@@ -196,31 +196,31 @@ public class MainGameScore : MonoBehaviour
     {
             if (fartCount > 1)
             {
-                int multyFiver;
+                int bonus;
                 switch (fartCount)
                 {
                     case 2:
-                        multyFiver = 500;
+                        bonus = 500;
                         break;
                     case 3:
-                        multyFiver = 2000;
+                        bonus = 2000;
                         break;
                     case 4:
-                        multyFiver = 5000;
+                        bonus = 5000;
                         break;
                     case 5:
-                        multyFiver = 15000;
+                        bonus = 15000;
                         break;
                     case 6:
-                        multyFiver = 25000;
+                        bonus = 25000;
                         break;
                     default:
-                        multyFiver = 40000;
+                        bonus = 40000;
                         SteamUserStats.SetAchievement("ACH_FARTLIKE");
                         SteamUserStats.StoreStats();
                         break;
                 }
-                multyFiver *= boostFactor;
+                bonus *= boostFactor;
 
                 tmr = Time.time + 1.5f;
                 // Labels past the end of the text array fall back to the last entry, so 9 hits
@@ -229,21 +229,21 @@ public class MainGameScore : MonoBehaviour
                 {
                     foreach (Text m in multiplyFartText)
                     {
-                        m.text = multiplyFartTexts[fartCount - 2] + " +" + multyFiver;
+                        m.text = multiplyFartTexts[fartCount - 2] + " +" + bonus;
                     }
                 }
                 else
                 {
                     foreach (Text m in multiplyFartText)
                     {
-                        m.text = multiplyFartTexts[multiplyFartTexts.Length-1] + " +" + multyFiver;
+                        m.text = multiplyFartTexts[multiplyFartTexts.Length-1] + " +" + bonus;
                     }
                 }
                 multiplyFart.SetActive(true);
 
-                score += multyFiver;
+                score += bonus;
 
-                PlayerPrefs.SetInt("SumScore", PlayerPrefs.GetInt("SumScore") + multyFiver);
+                PlayerPrefs.SetInt("SumScore", PlayerPrefs.GetInt("SumScore") + bonus);
             }
      }
 
