@@ -10,10 +10,10 @@ public class smallUILocalization : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Text text1 = gameObject.GetComponent<Text>();
+        Text text = gameObject.GetComponent<Text>();
         if (PlayerPrefs.GetInt("Rus") == 1)
         {
-            text1.text = LocakizationManagerUI.translate(text1.text);
+            text.text = LocakizationManagerUI.translate(text.text);
         }
     }
 }
