@@ -12,7 +12,7 @@ public class ZombieCinematic2Script : MonoBehaviour {
 	/// The flags mark cutscene phases. The skip branch checks them from the latest phase back to
 	/// the earliest, so a later phase always wins.
 	/// </summary>
-	private bool isHellDialog, isDialogStart, isDialogMysteryAndHero, isToPersonDialog, isToHelicopter, isFlyAway, isHasSock;
+	private bool isHelDialog, isDialogStart, isDialogMysteryAndHero, isToPersonDialog, isToHelicopter, isFlyAway, isHasSock;
 	public int textPoint;
 	private float tmr;
 
@@ -65,7 +65,7 @@ public class ZombieCinematic2Script : MonoBehaviour {
 			} else if (isToPersonDialog) {
 				activateHeroTextBox ();
 				anim.SetBool ("PersonDialog", true);
-			} else if (isHellDialog) {
+			} else if (isHelDialog) {
 				toPersonDialog ();
 				textControl.DisableTextBox ();
 			} else {
@@ -97,7 +97,7 @@ public class ZombieCinematic2Script : MonoBehaviour {
 				}
 				personsTalk(secretSpeech);
 			}
-		} else if (isHellDialog && !textControl.textBox.activeSelf) {
+		} else if (isHelDialog && !textControl.textBox.activeSelf) {
 			toPersonDialog ();
 		}
 	}
@@ -128,7 +128,7 @@ public class ZombieCinematic2Script : MonoBehaviour {
 
 	private void activateHelicopterTextBox (){
 		textControl.EnableTextBox ();
-		isHellDialog = true;
+		isHelDialog = true;
 		heroAnim.SetBool ("Open", true);
 	}
 
