@@ -257,8 +257,8 @@ public class HeroBehavior : MonoBehaviour
                                 {
                                     massAttack.SetActive(false);
                                     // Fog fades from 0.5 to 0 over 1.5 seconds of descent.
-                                    float delta = Mathf.Lerp(0.5f, 0f, (Time.time - tmr) / 1.5f);//чем меньше делим, тем больше эта величина. Иными словами, чем меньше делим, тем дальше точка
-                                    fartFog.color = new Color(1f, 1f, 1f, delta);
+                                    float alpha = Mathf.Lerp(0.5f, 0f, (Time.time - tmr) / 1.5f);//чем меньше делим, тем больше эта величина. Иными словами, чем меньше делим, тем дальше точка
+                                    fartFog.color = new Color(1f, 1f, 1f, alpha);
                                 }
                             }
                             else
@@ -271,8 +271,8 @@ public class HeroBehavior : MonoBehaviour
                         // Fog fades in from 0 to 0.5 over the first 1.5 seconds after pickup.
                         if (boostTmr + 1.5f > Time.time)
                         {
-                            float delta = Mathf.Lerp(0f, 0.5f, (Time.time - boostTmr) / 1.5f);//чем меньше делим, тем больше эта величина. Иными словами, чем меньше делим, тем дальше точка
-                            fartFog.color = new Color(1f, 1f, 1f, delta);
+                            float alpha = Mathf.Lerp(0f, 0.5f, (Time.time - boostTmr) / 1.5f);//чем меньше делим, тем больше эта величина. Иными словами, чем меньше делим, тем дальше точка
+                            fartFog.color = new Color(1f, 1f, 1f, alpha);
                         }
                         return;
                     }
