@@ -85,7 +85,7 @@ public class SSBeh_new : MonoBehaviour {
 
         if (attacking)
         {
-            // While the attack cooldown runs speed is 0; afterwards it is set to 1, not the
+            // While the attack cooldown runs speed is 0; afterwards it is normSpeed, 1, not the
             // starting 5.
             if (attackTimer > 0)
             {
@@ -96,7 +96,7 @@ public class SSBeh_new : MonoBehaviour {
             {
                 attacking = false;  
               
-                maxSpeed = 1f;
+                maxSpeed = normSpeed;
             }
         }
 
