@@ -25,7 +25,7 @@ public class Timer_For_EXP : MonoBehaviour
         if(!liquid_after_boss.farted)
         {
             // Each fixed step removes 0.2 on top of the elapsed time, so at a 0.02 s step the 300
-            // runs out in about 1.36 s per 0.22, roughly 27 s.
+            // runs out after about 300 / 0.22 = 1364 steps, roughly 27 s.
             ExpTmr -= Time.deltaTime + 0.2f;
             GetComponent<Text>().text = ExpTmr.ToString("f3");
             if (ExpTmr <= 0)
