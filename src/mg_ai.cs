@@ -391,11 +391,11 @@ public class mg_ai : MonoBehaviour {
 	void rocketShoot() {
 		// Aim is taken in 2D toward the current target, so during a sweep it would aim at a
 		// waypoint.
-		Vector2 direction = (Vector2)target.position - (Vector2)transform.position;
-		direction.Normalize();
+		Vector2 rocketDirection = (Vector2)target.position - (Vector2)transform.position;
+		rocketDirection.Normalize();
 		
 		GameObject RocketBulletClone = Instantiate(RocketBullet, RocketShootPoint.transform.position, RocketShootPoint.transform.rotation);
-		RocketBulletClone.GetComponent<Rigidbody2D>().velocity = direction * RocketBulletSpeed;
+		RocketBulletClone.GetComponent<Rigidbody2D>().velocity = rocketDirection * RocketBulletSpeed;
 		RocketBulletTimer = 0;
 		RocketAttackBool = false;
 	}
